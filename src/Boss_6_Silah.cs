@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class Boss_6_Silah : MonoBehaviour
+{
+    #region Variables
+    float AimSure;
+    public float TekelAtesSuresi;
+    public float CooldownSuresi;
+    public Boss_6_Kontrol TK;
+
+    bool Atesledim;
+
+
+
+    public float AtesMesafesi = 4f;
+    #endregion
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+        Vector3 forward = transform.TransformDirection(Vector3.left);
+        RaycastHit hit;
+        if (Physics.Raycast(transform.position, -forward, out hit, AtesMesafesi))
+        {
+            if (Atesledim == false && hit.collider.gameObject.tag == ("Player"))
+            {
+                AimSure += Time.deltaTime;
+                if (AimSure > TekelAtesSuresi)
+                {
+                    TK.AtesKeles1El();
+                    AimSure = 0;
+                    Invoke("CoolDown", CooldownSuresi);
+                    Atesledim = true;
+                }
+            }
+        }
+
+        Debug.DrawRay(transform.position, -forward, Color.green);
+    }
+
+    void CoolDown()
+    {
+        AimSure = 0;
+        Atesledim = false;
+    }
+
+}

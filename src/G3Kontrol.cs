@@ -1,0 +1,180 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class G3Kontrol : MonoBehaviour
+{
+
+    MahlukAnaKontrol Mahluk;
+    OyunMenejeri GM;
+    GameObject Anim;
+
+
+    public TweenAlpha SilahSarjorIkaz;
+    public TweenAlpha SilahSarjorDegisiyom;
+    public GameObject SilahSarjorBos;
+
+    public float CoolDown;
+
+    public Transform MuzzlePoz;
+
+    public Transform NamluPoz;
+
+    public bool SiraBende;
+    public bool Tekli;
+
+    public bool Sag;
+    public Rigidbody Kursun;
+
+    GameObject GOM;
+
+    public float KursunHizi = 31;
+
+    public int SarjorBuyuklugu;
+    public int MevcutSarjorMermisi;
+
+    public Transform KovanCikisi;
+    public Transform SarjorBosaltmaYeri;
+
+    bool Degistiriyor;
+    bool TakviyeliDegistiriyor;
+
+    bool SarjorDisarda;
+
+
+    public UILabel KursunGostergesi;
+    int KursunTempGosterge;
+    public bool SarjorumBos = false;
+
+    // Use this for initialization
+    void Start()
+    {
+        MevcutSarjorMermisi = SarjorBuyuklugu;
+        Mahluk = FindObjectOfType<MahlukAnaKontrol>();
+        GM = FindObjectOfType<OyunMenejeri>();
+        Anim = GameObject.FindGameObjectWithTag("Player");
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        if (Sag == true)
+        {
+
+            if (Mahluk.Silahli == true)
+            {
+                KursunGostergesi.enabled = true;
+            }
+            else
+            {
+                KursunGostergesi.enabled = false;
+            }
+            KursunTempGosterge = MevcutSarjorMermisi;
+            KursunGostergesi.text = GM.G3SarjorSayisi + "/" + KursunTempGosterge;
+        }
+        if (MevcutSarjorMermisi == 0)
+        {
+            SarjorumBos = true;
+        }
+        if (MevcutSarjorMermisi <= 0 && SarjorumBos == true && SarjorDisarda == true && GM.G3SarjorSayisi >= 1)
+        {
+            Invoke("Degistirdim", GM.G3DegistirmeSuresi);
+            SilahSarjorBos.SetActive(false);
+            SilahSarjorIkaz.PlayForward();
+            SilahSarjorDegisiyom.PlayForward();
+        }
+
+        if (MevcutSarjorMermisi <= 0 && SarjorumBos == true && Degistiriyor == false && SarjorDisarda == false)
+        {
+            Invoke("SarjorCikar", 0.25f);
+            SilahSarjorIkaz.PlayForward();
+            SilahSarjorBos.SetActive(true);
+            Degistiriyor = true;
+        }
+        else if (Mahluk.AtesEt == true && SiraBende == true && Tekli == true && MevcutSarjorMermisi >= 1)
+        {
+            GameObject soms = Instantiate(Resources.Load("Prefabler/_G3Muzzle")) as GameObject;
+            soms.transform.position = MuzzlePoz.transform.position;
+            soms.transform.rotation = MuzzlePoz.transform.rotation;
+            GOM = soms;
+
+            Ates();
+            Invoke("NisanSifir", 0.3f);
+
+            Mahluk.AtesEt = false;
+        }
+
+        else if (Mahluk.AtesEt == true && SiraBende == true && Tekli == true && MevcutSarjorMermisi <= 0)
+        {
+            GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaBos")) as GameObject;
+            Invoke("NisanSifir", 0.3f);
+            Mahluk.AtesEt = false;
+        }
+        if (GOM != null)
+        {
+            GOM.transform.position = MuzzlePoz.transform.position;
+            GOM.transform.rotation = MuzzlePoz.transform.rotation;
+        }
+    }
+    void SarjorCikar()
+    {
+
+        GameObject sarjor = Instantiate(Resources.Load("Prefabler/Mahluk/_SawedOffKovan")) as GameObject;
+        sarjor.transform.position = SarjorBosaltmaYeri.position;
+
+        sarjor.transform.rotation = SarjorBosaltmaYeri.rotation;
+
+        GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorAt")) as GameObject;
+
+        SarjorDisarda = true;
+
+        if (GM.G3SarjorSayisi >= 1)
+        {
+            Invoke("Degistirdim", GM.G3DegistirmeSuresi);
+            SilahSarjorBos.SetActive(false);
+            SilahSarjorIkaz.PlayForward();
+            SilahSarjorDegisiyom.PlayForward();
+        }
+        else
+        {
+            SilahSarjorIkaz.PlayForward();
+            SilahSarjorBos.SetActive(true);
+        }
+    }
+
+    void Degistirdim()
+    {
+        if (GM.G3SarjorSayisi >= 1 && SarjorDisarda == true)
+        {
+
+            SarjorumBos = false;
+            GM.G3SarjorSayisi -= 1;
+            MevcutSarjorMermisi = SarjorBuyuklugu;
+
+            ObscuredPrefs.SetInt("G3Sarjor", GM.G3SarjorSayisi);
+
+            GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorTak")) as GameObject;
+
+            SarjorDisarda = false;
+
+            SilahSarjorBos.SetActive(false);
+            SilahSarjorIkaz.PlayReverse();
+            SilahSarjorDegisiyom.PlayReverse();
+        }
+        Degistiriyor = false;
+    }
+
+
+    void NisanSifir()
+    {
+        Mahluk.NisanSifirla();
+    }
+
+    void Ates()
+    {
+        MevcutSarjorMermisi -= 1;
+        Rigidbody kurs = Instantiate(Kursun, NamluPoz.transform.position, NamluPoz.transform.rotation) as Rigidbody;
+        kurs.velocity = NamluPoz.transform.forward * KursunHizi;
+    }
+}

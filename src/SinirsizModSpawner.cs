@@ -1,0 +1,129 @@
+using UnityEngine;
+using InfimaGames.LowPolyShooterPack;
+using System.Collections;
+using System;
+
+using UnityEngine.AI;
+
+
+public class SinirsizModSpawner : MonoBehaviour
+{
+    OyunMenejeri GM;
+    public GameObject Teror1;
+    public GameObject Teror1_YereYatan;
+    public GameObject Teror_Molotof;
+    public GameObject TerorCanliBomba;
+
+    public Transform[] SpawnListe;
+
+    public int SpawnLimit;
+    [HideInInspector]
+    public int SpawnedXurt;
+
+    public float SpawnCoolSure = 1;
+
+    public GameObject Ulti;
+    public string urlDb = "http://mahluk.example/serimodslot.php";
+
+
+    IEnumerator Start()
+    {
+        GM = FindObjectOfType<OyunMenejeri>();
+        Ulti.SetActive(false);
+
+        WWW www = new WWW(urlDb);
+        yield return www;
+
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            Debug.Log(www.error);
+
+        }
+        else
+        {
+            SpawnLimit = int.Parse(www.text);
+            Invoke("Slot", 10);
+        }
+        
+     
+
+       
+
+
+        SpawnKurt();
+    }
+
+    void Update()
+    {
+
+    }
+
+    public void SpawnKurt()
+    {
+        if (!GM.OyunBitti)
+        {
+
+            if (SpawnLimit != SpawnedXurt)
+            {
+                int Kur = UnityEngine.Random.Range(0, 4);
+
+                if (Kur == 0)
+                {
+                    Instantiate(Teror1, SpawnListe[UnityEngine.Random.Range(0, SpawnListe.Length)].position, Quaternion.identity);
+
+                }
+
+                if (Kur == 1)
+                {
+
+                    Instantiate(Teror1, SpawnListe[UnityEngine.Random.Range(0, SpawnListe.Length)].position, Quaternion.identity);
+           
+
+             
+                    
+
+                }
+
+                if (Kur ==2 )
+                {
+                    Instantiate(Teror_Molotof, SpawnListe[UnityEngine.Random.Range(0, SpawnListe.Length)].position, Quaternion.identity);
+                    Instantiate(Teror_Molotof, SpawnListe[UnityEngine.Random.Range(0, SpawnListe.Length)].position, Quaternion.identity);
+                }
+
+                if(Kur >=3)
+                {
+                    Instantiate(TerorCanliBomba, SpawnListe[UnityEngine.Random.Range(0, SpawnListe.Length)].position, Quaternion.identity);
+
+                }
+
+
+                SpawnedXurt++;
+            }
+
+
+            Invoke("SpawnKurt", SpawnCoolSure);
+        }
+    }
+
+
+    void DuzSpawn()
+    {
+        if (SpawnLimit != SpawnedXurt)
+        {
+           
+
+            Instantiate(Teror1, SpawnListe[UnityEngine.Random.Range(0, SpawnListe.Length)].position, Quaternion.identity);
+          
+
+
+
+        }
+
+
+
+    }
+
+
+
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using InfimaGames.LowPolyShooterPack;
+
+
+using UnityEngine.UI;
+
+public class TeroristID : MonoBehaviour
+{
+
+    public int ID;
+}
