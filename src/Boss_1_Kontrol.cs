@@ -115,15 +115,15 @@ public class Boss_1_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 5;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 6;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 7;
             }
@@ -138,15 +138,15 @@ public class Boss_1_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 7;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 8;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 9;
             }
@@ -161,15 +161,15 @@ public class Boss_1_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 7;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 8;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 9;
             }

@@ -118,15 +118,15 @@ public class Boss_2_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 1;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 2;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 3;
             }
@@ -141,15 +141,15 @@ public class Boss_2_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 2;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 3;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 4;
             }
@@ -164,15 +164,15 @@ public class Boss_2_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 3;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 4;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 5;
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public class Boss_3_Kontrol : MonoBehaviour
 {
@@ -114,15 +115,15 @@ public class Boss_3_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 5;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 6;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 7;
             }
@@ -137,15 +138,15 @@ public class Boss_3_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 6;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 7;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 8;
             }
@@ -160,15 +161,15 @@ public class Boss_3_Kontrol : MonoBehaviour
             Debug.Log("DMG 5");
 
             //SILAH DMG GAIN
-            if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_1)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 7;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_2)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 8;
             }
-            else if (GM.SilahTuru == OyunMenejeri.SILAH_TUR.SILAH_3)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 9;
             }
@@ -211,16 +212,16 @@ public class Boss_3_Kontrol : MonoBehaviour
 
         if (other.gameObject.tag == "Bomba")
         {
-            if (PlayerPrefs.GetInt("Urun105") == 1 && PlayerPrefs.GetInt("Urun106") == 0 & PlayerPrefs.GetInt("Urun107") == 0)
+            if (ObscuredPrefs.GetInt("Urun105") == 1 && ObscuredPrefs.GetInt("Urun106") == 0 & ObscuredPrefs.GetInt("Urun107") == 0)
             {
                 DAMAGEBOSS -= 15;
             }
-            else if (PlayerPrefs.GetInt("Urun105") == 1 && PlayerPrefs.GetInt("Urun106") == 1 & PlayerPrefs.GetInt("Urun107") == 0)
+            else if (ObscuredPrefs.GetInt("Urun105") == 1 && ObscuredPrefs.GetInt("Urun106") == 1 & ObscuredPrefs.GetInt("Urun107") == 0)
             {
                 DAMAGEBOSS -= 20;
                 Debug.Log("Level1");
             }
-            else if (PlayerPrefs.GetInt("Urun105") == 1 && PlayerPrefs.GetInt("Urun106") == 1 & PlayerPrefs.GetInt("Urun107") == 1)
+            else if (ObscuredPrefs.GetInt("Urun105") == 1 && ObscuredPrefs.GetInt("Urun106") == 1 & ObscuredPrefs.GetInt("Urun107") == 1)
             {
                 DAMAGEBOSS -= 35;
             }

@@ -125,15 +125,15 @@ public class Boss_5_Kontrol : MonoBehaviour
         if (other.gameObject.tag == "Kilic" && Mhlk.AtakTuru == 1)
         {
             Debug.Log("DMG 5");
-            if (GM.SilahTuru == GameManager.Silahlar.Bicak)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 5;
             }
-            else if (GM.SilahTuru == GameManager.Silahlar.BicakYesil)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 6;
             }
-            else if (GM.SilahTuru == GameManager.Silahlar.BicakMavi)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 7;
             }
@@ -145,15 +145,15 @@ public class Boss_5_Kontrol : MonoBehaviour
         if (other.gameObject.tag == "Kilic" && Mhlk.AtakTuru == 2)
         {
             Debug.Log("DMG 5");
-            if (GM.SilahTuru == GameManager.Silahlar.Bicak)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 7;
             }
-            else if (GM.SilahTuru == GameManager.Silahlar.BicakYesil)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 8;
             }
-            else if (GM.SilahTuru == GameManager.Silahlar.BicakMavi)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 9;
             }
@@ -164,15 +164,15 @@ public class Boss_5_Kontrol : MonoBehaviour
         if (other.gameObject.tag == "Kilic" && Mhlk.AtakTuru == 3)
         {
             Debug.Log("DMG 5");
-            if (GM.SilahTuru == GameManager.Silahlar.Bicak)
+            if (GM.SilahTuru == 0)
             {
                 DAMAGEBOSS -= 7;
             }
-            else if (GM.SilahTuru == GameManager.Silahlar.BicakYesil)
+            else if (GM.SilahTuru == 1)
             {
                 DAMAGEBOSS -= 8;
             }
-            else if (GM.SilahTuru == GameManager.Silahlar.BicakMavi)
+            else if (GM.SilahTuru == 2)
             {
                 DAMAGEBOSS -= 9;
             }
