@@ -250,6 +250,7 @@ public static class Scenes
             g.PauseButon = pauseButon;
             g.OlumMenusu = Tween("OlumMenusu", ui);
             g.OlumMenusuSinirsiz = Tween("OlumMenusuSinirsiz", ui);
+            g.Level = 1;
             g.SilahSarjorDegistirmeSuresi = 1f;
             g.Puanlabel = Label("Puanlabel", "", ui);
             g.PauseCizgi = pauseCizgi;

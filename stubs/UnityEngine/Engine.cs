@@ -348,7 +348,7 @@ namespace UnityEngine
             {
                 var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly | (engineType ? BindingFlags.NonPublic : 0);
                 foreach (FieldInfo f in t.GetFields(flags))
-                    if (!f.IsNotSerialized) f.SetValue(to, Remap(f.GetValue(from), map));
+                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0) f.SetValue(to, Remap(f.GetValue(from), map));
             }
             if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
         }
