@@ -1,5 +1,5 @@
 // Stand-in for Unity's PlayerPrefs: ints and strings kept in a JSON file whose path the host sets
-// (in memory when it sets none), written on every change so that progress survives a restart.
+// (in memory when it sets none), written on every change of a value so that progress survives a restart.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -28,11 +28,21 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue) { return store.Ints.TryGetValue(key, out int v) ? v : defaultValue; }
 
-        public static void SetInt(string key, int value) { store.Ints[key] = value; Save(); }
+        public static void SetInt(string key, int value)
+        {
+            if (store.Ints.TryGetValue(key, out int old) && old == value) return;
+            store.Ints[key] = value;
+            Save();
+        }
 
         public static string GetString(string key) { return store.Strings.TryGetValue(key, out string v) ? v : ""; }
 
-        public static void SetString(string key, string value) { store.Strings[key] = value; Save(); }
+        public static void SetString(string key, string value)
+        {
+            if (store.Strings.TryGetValue(key, out string old) && old == value) return;
+            store.Strings[key] = value;
+            Save();
+        }
 
         public static bool HasKey(string key) { return store.Ints.ContainsKey(key) || store.Strings.ContainsKey(key); }
 
