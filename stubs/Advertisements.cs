@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements), plain: no network. An ad is
-// ready unless the host says not; Show counts it and reports the result the host set.
+// ready unless the host says not; Show counts it and, when the ad closes on the next frame, reports
+// the result the host set.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,11 +21,14 @@ namespace UnityEngine.Advertisements
         /// <summary>How many ads were shown.</summary>
         public static int Shown;
 
+        static Action report;
+
         internal static void Reset()
         {
             Ready = true;
             Result = ShowResult.Finished;
             Shown = 0;
+            report = null;
         }
 
         public static bool IsReady() { return Ready; }
@@ -37,7 +41,18 @@ namespace UnityEngine.Advertisements
         {
             Shown++;
             Debug.Log("Ad shown" + (placementId == null ? "" : ": " + placementId));
-            if (options != null && options.resultCallback != null) options.resultCallback(Result);
+            ShowResult result = Result;
+            if (options != null && options.resultCallback != null) report = () => options.resultCallback(result);
+        }
+
+        /// <summary>Called by the loop each frame: the ad shown last closes and its result is reported.</summary>
+        internal static void Close()
+        {
+            Action closed = report;
+            report = null;
+            if (closed == null) return;
+            try { closed(); }
+            catch (Exception e) { Engine.LogException(e); }
         }
     }
 }

@@ -135,10 +135,11 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitRequested; i++) Step(dt);
         }
 
-        /// <summary>One frame: Start, physics and FixedUpdate, Update, Invokes, coroutines, OnGUI, destroys, a requested load.</summary>
+        /// <summary>One frame: a shown ad closes, Start, physics and FixedUpdate, Update, Invokes, coroutines, OnGUI, destroys, a requested load.</summary>
         public static void Step(float dt)
         {
             Time.Advance(dt);
+            UnityEngine.Advertisements.Advertisement.Close();
             List<MonoBehaviour> live = LiveBehaviours();
             foreach (MonoBehaviour mb in live)
             {
