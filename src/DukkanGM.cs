@@ -185,7 +185,7 @@ public class DukkanGM : MonoBehaviour {
 					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("HP50", GM.HP50);
 				}
 			}
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0 &&(int)GM.OlenKurtMagazaPoint == SeciliFiyat || ((int)GM.OlenKurtMagazaPoint > SeciliFiyat && SecilenID > 105 || SecilenID < 107))
+		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0 &&((int)GM.OlenKurtMagazaPoint == SeciliFiyat || ((int)GM.OlenKurtMagazaPoint > SeciliFiyat && (SecilenID > 105 || SecilenID < 107))))
 		{
 			if(SecilenID == 105 && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun106") == 0 & CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun107") == 0)
 			{
