@@ -284,8 +284,8 @@ public static class Scenes
             r.GM = gm;
             r.RewMenu = Tween("RewMenu", ui);
             r.RewBtn = Add<TweenAlpha>(rewardHP, t => t.value = 1);
-            r.Yildiz1 = Tween("Yildiz1", rewardHP);
-            r.Yildiz2 = Tween("Yildiz2", rewardHP);
+            r.Yildiz1 = Add<TweenAlpha>(Obj("Yildiz1", rewardHP), t => t.value = 1);
+            r.Yildiz2 = Add<TweenAlpha>(Obj("Yildiz2", rewardHP), t => t.value = 1);
         });
         var bfs = Add<BossFightSpawner>(gmObj, b => { b.SpawnPoz = bossSpawns[0]; b.enabled = false; });
         var lvl = Add<LevelManageri>(gmObj, l =>
