@@ -62,6 +62,8 @@ public class UIInput : MonoBehaviour
 public class UIToggle : MonoBehaviour
 {
     public bool value = true;
+
+    void OnClick() { value = !value; }
 }
 
 public static class Localization
