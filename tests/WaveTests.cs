@@ -26,7 +26,7 @@ public class WaveTests : Harness
         var lvl = Game.Find("GM").GetComponent<LevelManageri>();
         for (int i = 0; i < 300 && !lvl.GecisW; i++)
         {
-            if (GameObject.Find(Enemy) != null) Run("send " + Enemy + " Geber");
+            if (GameObject.Find(Enemy) != null) Run("wait 0.02", "send " + Enemy + " Geber");
             Run("wait 0.1");
         }
     }
