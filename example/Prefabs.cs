@@ -245,8 +245,8 @@ public static class Prefabs
 
     static readonly string[] BossPaths = { "BOSS_1", "BOSS_2_FAKO", "BOSS_3_Tivorlu", "BOSS_4_Maymun", "BOSS_BorkinElvon", "Boss_6_Cihatci", "Boss_7_KarayilanOC", "Bos_Apollo_8" };
     static readonly float[] BossHP = { 200, 300, 300, 800, 800, 900, 1000, 1500 };
-    static readonly string[] LiderTR = { "Lider Fako", "Lider Fako", "Lider Tivorlu", "Lider Maymun", "Lider Borkin", "Lider Cihatci", "Lider Karayilan", "Lider Apollo" };
-    static readonly string[] LiderEN = { "Leader Fako", "Leader Fako", "Leader Tivorlu", "Leader Monkey", "Leader Borkin", "Leader Jihadist", "Leader Karayilan", "Leader Apollo" };
+    static readonly string[] LiderTR = { "Lider Kasap", "Lider Fako", "Lider Tivorlu", "Lider Maymun", "Lider Borkin", "Lider Cihatci", "Lider Karayilan", "Lider Apollo" };
+    static readonly string[] LiderEN = { "Leader Butcher", "Leader Fako", "Leader Tivorlu", "Leader Monkey", "Leader Borkin", "Leader Jihadist", "Leader Karayilan", "Leader Apollo" };
 
     /// <summary>Each boss: Boss_N_Kontrol on the root with its inspector values, Boss_N_Silah on the aim child.</summary>
     static void BuildBosses()

@@ -92,7 +92,7 @@ public static class Scenes
         var bossSpawns = new[] { Obj("BossSpawn1", at: new Vector3(0, 0, 15)).transform, Obj("BossSpawn2", at: new Vector3(0, 0, -15)).transform };
 
         // HUD
-        var ui = Obj("UI Root");
+        var ui = Obj("UIRoot");
         var pauseButon = Button("PauseButon", ui);
         var pauseCizgi = Label("PauseCizgi", "||", pauseButon);
         var hpBar = Add<UITexture>(Obj("HPBar", ui), t => t.fillAmount = 0);
@@ -114,7 +114,7 @@ public static class Scenes
         Add<music>(muzik);
 
         // Camera
-        var kamera = Obj("Main Camera", at: new Vector3(0, 8, -10));
+        var kamera = Obj("MainCamera", at: new Vector3(0, 8, -10));
         Add<Camera>(kamera);
         var rpgCam = Add<DemoRpgGameCS>(kamera);
         var dukkanCam = Add<Camera>(Obj("DukkanCam"));

@@ -47,7 +47,7 @@ public class AdsCameraTests : Harness
         Run("wait 2");
         Assert.Contains("20.0 ms (50 fps)", GUI.Labels);
 
-        Transform kamera = Find("Main Camera").transform;
+        Transform kamera = Find("MainCamera").transform;
         Find("Mahluk").transform.position = new Vector3(5, 0, 0);
         Run("wait 0.02");
         Assert.InRange(kamera.position.x, 0.4f, 0.6f);

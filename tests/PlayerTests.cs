@@ -91,7 +91,7 @@ public class PlayerTests : PlayHarness
     {
         Play();
         var m = Mahluk;
-        var cam = Get<DemoRpgGameCS>("Main Camera");
+        var cam = Get<DemoRpgGameCS>("MainCamera");
         Run("wait 0.5");
         Run("send Mahluk OnTriggerStay Odak");
         Assert.Equal("OdakBaslangic", m.target.name);

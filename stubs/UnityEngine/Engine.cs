@@ -53,6 +53,7 @@ namespace UnityEngine
             loading = false;
             Time.Reset();
             AudioListener.pause = false;
+            Localization.language = "English";
             GUI.Labels.Clear();
             PlayerPrefs.Use(null);
             UnityEngine.Advertisements.Advertisement.Reset();
