@@ -19,11 +19,6 @@ public class EnemyTests : Harness
         return Get<OyunMenejeri>("GM");
     }
 
-    static GameObject Place(GameObject prefab, float z)
-    {
-        return (GameObject)Object.Instantiate(prefab, new Vector3(0, 0, z), Quaternion.identity);
-    }
-
     /// <summary>New objects of that name seen over the given seconds.</summary>
     static int Seen(string name, float seconds)
     {

@@ -7,22 +7,13 @@ using Xunit;
 /// <summary>Jobs 4–6, 25, 26: boss league, game start and saved progress, pause and leaving, music settings, anti-cheat.</summary>
 public class GameFlowTests : Harness
 {
-    /// <summary>Story mode past the tutorial, from the given saved values.</summary>
-    void StartStory(params (string key, int value)[] prefs)
-    {
-        Start();
-        ObscuredPrefs.SetInt("Egitim", 1);
-        foreach (var (key, value) in prefs) ObscuredPrefs.SetInt(key, value);
-        Start("Oyun");
-        Run("wait 0.1");
-    }
 
     static bool Exists(string name) { return GameObject.Find(name) != null; }
 
     [Fact]
     public void BeatenBossIsUnlockedChosenAndFought()
     {
-        StartStory();
+        Story();
         Run("send GM BossOlduruldu_3", "send GM AnaMenuCik", "wait 0.1");
         Assert.Equal("AnaMenu", Engine.LoadedScene);
         Run("wait 0.1");
@@ -64,7 +55,7 @@ public class GameFlowTests : Harness
     [Fact]
     public void ProgressIsSavedAndReadBackAfterARestart()
     {
-        StartStory();
+        Story();
         var gm = Get<OyunMenejeri>("GM");
         gm.Level = 7; gm.OlenKurtMagazaPoint = 120; gm.HP25 = 2; gm.HP50 = 1;
         gm.SilahTuru = 3; gm.TabancaSarjorSayisi = 4; gm.PompaliSarjorSayisi = 5; gm.G3SarjorSayisi = 6;
@@ -82,7 +73,7 @@ public class GameFlowTests : Harness
     [Fact]
     public void SavedWaveIsCappedAtForty()
     {
-        StartStory(("Wave", 55));
+        Story(("Wave", 55));
         Assert.Equal(40, (int)Get<OyunMenejeri>("GM").Level);
     }
 
@@ -112,7 +103,7 @@ public class GameFlowTests : Harness
     [Fact]
     public void PauseShopRestartAndBackToMenu()
     {
-        StartStory();
+        Story();
         Run("send GM Pause");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(AudioListener.pause);
@@ -145,7 +136,7 @@ public class GameFlowTests : Harness
     [Fact]
     public void MusicTogglesAreSavedAndTurnTheMusicOffAndOn()
     {
-        StartStory();
+        Story();
         Run("send MuzikToggle OnClick", "send GecisMuzikToggle OnClick", "wait 0.1");
         Assert.False(Get<music>("Muzik").enabled);
         Assert.False(Get<AudioSource>("Muzik").enabled);

@@ -3,26 +3,9 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Story mode in English (waves, not the tutorial), started on the given saved values, with a fixed seed.</summary>
+/// <summary>Placing enemies, touching the attack button, the player and the game manager.</summary>
 public abstract class PlayHarness : Harness
 {
-    protected void Play(params (string key, int value)[] saved)
-    {
-        Start("Intro");
-        UnityEngine.Random.seed = 5;
-        Localization.language = "English";
-        foreach (var (key, value) in saved) ObscuredPrefs.SetInt(key, value);
-        Engine.LoadScene("Oyun");
-        Run("wait 0.1");
-    }
-
-    protected static GameObject Place(GameObject prefab, string name, float z)
-    {
-        var go = (GameObject)Object.Instantiate(prefab, new Vector3(0, 0, z), Quaternion.identity);
-        go.name = name;
-        return go;
-    }
-
     protected static int Count(string name) { return Engine.Objects.Count(g => g.name == name); }
 
     /// <summary>A short press of the attack button.</summary>
@@ -39,13 +22,13 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void ButtonsGiveTheirAttacksAndASwingKillsTheTouchedTerrorist()
     {
-        Play();
+        Story();
         var anim = Get<Animator>("Mahluk");
         Run("send AtakO OnPress true", "wait 0.3", "send AtakO OnPress false", "wait 0.02");
         Assert.True(anim.GetBool("Atak_3"));
         Assert.False(anim.GetBool("Atak1"));
 
-        Place(Prefabs.Teror1, "Hedef", 3);
+        Place(Prefabs.Teror1, 3, "Hedef");
         Tap();
         Assert.True(anim.GetBool("Atak1"));
         Run("send Mahluk Atak1BelKes", "send Mahluk OnTriggerStay Hedef", "wait 0.02");
@@ -63,7 +46,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void EachSwingWindowKillsTheWayOfTheTerroristsID()
     {
-        Play();
+        Story();
         var cases = new[]
         {
             ("Atak1BelKes", Prefabs.Teror1, "T_1_OrtadanKesAnimLOW"), ("Atak2Kes", Prefabs.Teror1, "T_1_UsttenKesikTerorLow"),
@@ -73,8 +56,8 @@ public class PlayerTests : PlayHarness
         };
         foreach (var (window, prefab, corpse) in cases)
         {
-            var hedef = Place(prefab, "Hedef", 3);
-            var ikinci = Place(prefab, "Ikinci", 3);
+            var hedef = Place(prefab, 3, "Hedef");
+            var ikinci = Place(prefab, 3, "Ikinci");
             Run("send Mahluk OnTriggerStay Hedef", "wait 0.02");
             Assert.NotNull(GameObject.Find("Hedef"));
             int before = Count(corpse + "(Clone)");
@@ -89,7 +72,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void FocusGroundedEnemyAndCameraZone()
     {
-        Play();
+        Story();
         var m = Mahluk;
         var cam = Get<DemoRpgGameCS>("MainCamera");
         Run("wait 0.5");
@@ -100,7 +83,7 @@ public class PlayerTests : PlayHarness
         Assert.Equal("Odak", m.target.tag);
         Assert.False(m.Yuruyebilir);
 
-        Place(Prefabs.Teror1_YereYatan, "Yatan", 3);
+        Place(Prefabs.Teror1_YereYatan, 3, "Yatan");
         Run("send Mahluk Atak1BelKesti", "wait 0.62", "send Mahluk OnTriggerStay OdakYerde");
         Assert.True(m.YerdeDusman);
         Tap();
@@ -117,7 +100,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void NoAttackAfterGameOver()
     {
-        Play();
+        Story();
         GM.OyunBitti = true;
         Run("send AtakO OnPress true", "wait 0.3", "send AtakO OnPress false", "wait 0.02");
         Tap();
@@ -128,20 +111,20 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void HitsBlastAndFireHurtUntilThePlayerDies()
     {
-        Play(("Wave", 3), ("MagazaPoint", 7));
+        Story(("Wave", 3), ("MagazaPoint", 7));
         var m = Mahluk;
-        Place(Prefabs.TerorKursun, "Mermi", 0);
+        Place(Prefabs.TerorKursun, 0, "Mermi");
         Run("wait 0.02", "send Mermi OnTriggerStay Body");
         Assert.InRange((float)m.DAMAGE, 0f, 5f);
         Assert.True(Get<Animator>("Mahluk").GetBool("Hasar"));
         float before = m.DAMAGE;
-        var patlama = Place((GameObject)Resources.Load("Prefabler/_PatlamaCanli"), "Patlama", 0);
+        var patlama = Place((GameObject)Resources.Load("Prefabler/_PatlamaCanli"), 0, "Patlama");
         Run("wait 0.02", "send Patlama OnTriggerStay Mahluk", "wait 0.02");
         Assert.Equal(before + 15, (float)m.DAMAGE);
         Assert.True(patlama == null);
 
         m.DAMAGE = 84;
-        Place(Prefabs.Ates, "Ates", 0);
+        Place(Prefabs.Ates, 0, "Ates");
         Run("send Mahluk OnTriggerStay Ates", "wait 1");
         Assert.InRange((float)m.DAMAGE, 87.9f, 88.1f);
         Assert.True(Find("DusukHP").activeSelf);
@@ -149,7 +132,7 @@ public class PlayerTests : PlayHarness
         Run("send Mahluk OnTriggerExit Ates", "wait 0.5");
         Assert.InRange((float)m.DAMAGE, 87.9f, 88.1f);
 
-        Place((GameObject)Resources.Load("Prefabler/_PatlamaCanli"), "Patlama", 0);
+        Place((GameObject)Resources.Load("Prefabler/_PatlamaCanli"), 0, "Patlama");
         Run("wait 0.02", "send Patlama OnTriggerStay Mahluk", "wait 0.04");
         Assert.True(GM.OyunBitti);
         Assert.True(Get<Animator>("Mahluk").GetBool("Geberdi"));
@@ -163,7 +146,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void DeathCountsOnceAndTheThirdDropsAWaveAboveLevelOne()
     {
-        Play(("Wave", 3), ("3Hak", 2));
+        Story(("Wave", 3), ("3Hak", 2));
         Mahluk.DAMAGE = 101;
         Run("wait 0.04");
         Assert.Equal(2, (int)GM.Level);
@@ -173,7 +156,7 @@ public class PlayerTests : PlayHarness
         Run("wait 0.04");
         Assert.Equal(0, ObscuredPrefs.GetInt("3Hak"));
 
-        Play(("Wave", 1), ("3Hak", 2));
+        Story(("Wave", 1), ("3Hak", 2));
         Mahluk.DAMAGE = 101;
         Run("wait 0.04");
         Assert.Equal(1, ObscuredPrefs.GetInt("Wave"));
@@ -183,7 +166,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void TengriModDoesNotDie()
     {
-        Play();
+        Story();
         Mahluk.TengriMod = true;
         Mahluk.DAMAGE = 150;
         Run("wait 0.1");
@@ -194,7 +177,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void PacksHealFiftyFirstAndThePickupHealsOrAddsAPack()
     {
-        Play(("HP25", 2), ("HP50", 1));
+        Story(("HP25", 2), ("HP50", 1));
         var m = Mahluk;
         Assert.Equal(("2", "1"), (Get<UILabel>("HP25Sayi").text, Get<UILabel>("HP50Sayi").text));
         m.DAMAGE = 60;
@@ -208,11 +191,11 @@ public class PlayerTests : PlayHarness
         Assert.Equal(1, ObscuredPrefs.GetInt("HP25"));
         Assert.Equal("1", Get<UILabel>("HP25Sayi").text);
 
-        var kutu = Place(Prefabs.HPKutu, "Kutu", 0);
+        var kutu = Place(Prefabs.HPKutu, 0, "Kutu");
         Run("wait 0.02", "send Kutu OnTriggerStay Mahluk", "wait 0.02");
         Assert.Equal(10f, (float)m.DAMAGE);
         Assert.True(kutu == null);
-        Place(Prefabs.HPKutu, "Kutu", 0);
+        Place(Prefabs.HPKutu, 0, "Kutu");
         Run("wait 0.02", "send Kutu OnTriggerStay Mahluk", "wait 0.02");
         Assert.Equal(10f, (float)m.DAMAGE);
         Assert.Equal("2", Get<UILabel>("HP25Sayi").text);
@@ -221,9 +204,9 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void SeriesModeUsesItsOwnPacks()
     {
-        Play(("OyunModu", 1), ("HP25", 3));
+        Story(("OyunModu", 1), ("HP25", 3));
         Assert.Equal("", Get<UILabel>("HP25Sayi").text);
-        Place(Prefabs.HPKutu, "Kutu", 0);
+        Place(Prefabs.HPKutu, 0, "Kutu");
         Run("wait 0.02", "send Kutu OnTriggerStay Mahluk", "wait 0.02");
         Assert.Equal("1", Get<UILabel>("HP25Sayi").text);
         Mahluk.DAMAGE = 60;
@@ -237,7 +220,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void PackButtonDoesNothingAtTwentyDamageOrLess()
     {
-        Play(("HP50", 1));
+        Story(("HP50", 1));
         Mahluk.DAMAGE = 20;
         Run("send HPButon OnClick", "wait 0.02");
         Assert.Equal(20f, (float)Mahluk.DAMAGE);
@@ -247,16 +230,16 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void KillsFillTheMeterAndTheF16BombsEveryEnemyThenDrains()
     {
-        Play(("Urun105", 1));
+        Story(("Urun105", 1));
         var gm = GM;
         gm.UltiPuani = 0.995f;
-        Place(Prefabs.Teror1, "Hedef", 3);
+        Place(Prefabs.Teror1, 3, "Hedef");
         Run("wait 0.02", "send Mahluk Atak1BelKes", "send Mahluk OnTriggerStay Hedef", "wait 0.04");
         Assert.Equal(1f, gm.UltiUI.fillAmount);
         Assert.Equal(1f, gm.UltiBtnAlpha.value);
 
-        Place(Prefabs.Teror_Molotof, "Molotofcu", 9);
-        Place((GameObject)Resources.Load("Prefabler/BOSSLAR/BOSS_1"), "Boss", 12);
+        Place(Prefabs.Teror_Molotof, 9, "Molotofcu");
+        Place((GameObject)Resources.Load("Prefabler/BOSSLAR/BOSS_1"), 12, "Boss");
         Run("wait 0.1", "send GM UltiF16", "wait 0.1");
         Assert.True(gm.UltiAktif16);
         Assert.Equal(0f, gm.UltiBtnAlpha.value);
@@ -273,7 +256,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void BossFightDrainsFasterAndTheBombFollowsTheBoughtLevel()
     {
-        Play(("Urun105", 1), ("Urun106", 1), ("Urun107", 1));
+        Story(("Urun105", 1), ("Urun106", 1), ("Urun107", 1));
         GM.UltiPuani = 1;
         GM.BossFight = true;
         Run("wait 0.02", "send GM UltiF16", "wait 0.1");
@@ -286,7 +269,7 @@ public class PlayerTests : PlayHarness
     [Fact]
     public void F16WarnsInTurkishAndEnglishForFourSeconds()
     {
-        Play();
+        Story();
         var label = Get<UILabel>("UyariLabel");
         Run("send GM UltiF16");
         Assert.Equal("You need kill more enemies for green F16 call.", label.text);

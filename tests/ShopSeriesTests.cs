@@ -12,13 +12,8 @@ public class ShopSeriesTests : Harness
     /// <summary>Story mode in Oyun with the shop points saved before the game starts (tutorial done).</summary>
     void Story(int points, string language = "English")
     {
-        Start();
+        Story(("MagazaPoint", points), ("OyunModu", 0));
         Localization.language = language;
-        ObscuredPrefs.SetInt("MagazaPoint", points);
-        ObscuredPrefs.SetInt("Egitim", 1);
-        ObscuredPrefs.SetInt("OyunModu", 0);
-        Engine.LoadScene("Oyun");
-        Run("wait 0.1");
     }
 
     static void Buy(int id) { Run("send Urun" + id + " OnClick", "wait 0.1", "send DukkanGM SatinAl", "wait 0.1"); }

@@ -9,14 +9,6 @@ public class WaveTests : Harness
 {
     const string Enemy = "Teror1Bicak(Clone)";
 
-    void StartStory(params (string key, int value)[] prefs)
-    {
-        Start();
-        ObscuredPrefs.SetInt("Egitim", 1);
-        foreach (var (key, value) in prefs) ObscuredPrefs.SetInt(key, value);
-        Start("Oyun");
-        Run("wait 0.1");
-    }
 
     static int Count(string name) { return Engine.Objects.Count(g => g.name == name && g.activeInHierarchy); }
 
@@ -34,7 +26,7 @@ public class WaveTests : Harness
     [Fact]
     public void AWaveSpawnsByItsListsThenCountsDownToTheNext()
     {
-        StartStory();
+        Story();
         Run("wait 4");
         Assert.Equal(2, Count(Enemy));
         Run("send " + Enemy + " Geber", "wait 0.02", "send " + Enemy + " Geber", "wait 2");
@@ -57,13 +49,13 @@ public class WaveTests : Harness
     [Fact]
     public void EveryFourthWaveShowsAnAdWhenOneIsReady()
     {
-        StartStory();
+        Story();
         for (int wave = 1; wave <= 3; wave++) { ClearWave(); Run("wait 8"); }
         Assert.Equal(0, Advertisement.Shown);
         ClearWave();
         Assert.Equal(1, Advertisement.Shown);
 
-        StartStory();
+        Story();
         Advertisement.Ready = false;
         for (int wave = 1; wave <= 4; wave++) { ClearWave(); Run("wait 8"); }
         Assert.Equal(0, Advertisement.Shown);
@@ -78,7 +70,7 @@ public class WaveTests : Harness
     {
         for (int n = 1; n <= 8; n++)
         {
-            StartStory(("Wave", n * 5));
+            Story(("Wave", n * 5));
             Assert.Equal(new[] { Bosses[n - 1] }, Engine.Objects.Where(g => g.tag.StartsWith("BOSS_")).Select(g => g.name));
             Assert.True(Get<OyunMenejeri>("GM").BossFight);
         }
@@ -96,7 +88,7 @@ public class WaveTests : Harness
     [Fact]
     public void WaveMusicFadesInTheCountdownUnlessSwitchedOff()
     {
-        StartStory();
+        Story();
         var muzik = Get<AudioSource>("Muzik");
         ClearWave();
         Run("wait 0.3");
@@ -104,7 +96,7 @@ public class WaveTests : Harness
         Run("wait 7");
         Assert.Equal(1f, muzik.volume);
 
-        StartStory(("WaveMuzik", 1));
+        Story(("WaveMuzik", 1));
         ClearWave();
         Run("wait 0.3");
         Assert.Equal(1f, Get<AudioSource>("Muzik").volume);

@@ -9,7 +9,7 @@ public class WeaponTests : PlayHarness
     /// <summary>Equipped, with TengriMod on so that the wave's knives cannot end a long round of shots.</summary>
     void Arm(params (string key, int value)[] saved)
     {
-        Play(saved);
+        Story(saved);
         Mahluk.TengriMod = true;
     }
 
@@ -123,7 +123,7 @@ public class WeaponTests : PlayHarness
     public void TwoPistolBulletsKillATerrorist()
     {
         Arm(("SilahTuru", 3));
-        var hedef = Place(Prefabs.Teror1, "Hedef", 8);
+        var hedef = Place(Prefabs.Teror1, 8, "Hedef");
         Shoot();
         Run("send Hedef OnTriggerEnter Kursun_Tekli(Clone)", "wait 0.02");
         Assert.NotNull(GameObject.Find("Hedef"));
@@ -139,7 +139,7 @@ public class WeaponTests : PlayHarness
     [Fact]
     public void EachBulletKindAndTheBombOnBothTerroristKinds()
     {
-        Play();
+        Story();
         var cases = new[]
         {
             (Prefabs.Teror1, Prefabs.KursunG3, "T_1_KafaKopuk"), (Prefabs.Teror1, Prefabs.KursunSawed, "_SawedOffPatlama"),
@@ -149,8 +149,8 @@ public class WeaponTests : PlayHarness
         int kills = 0;
         foreach (var (teror, mermi, iz) in cases)
         {
-            var hedef = Place(teror, "Hedef", 8);
-            var vuran = Place(mermi, "Vuran", 8);
+            var hedef = Place(teror, 8, "Hedef");
+            var vuran = Place(mermi, 8, "Vuran");
             int before = Count(iz + "(Clone)");
             Run("wait 0.02", "send Hedef OnTriggerEnter Vuran", "wait 0.04");
             Assert.True(hedef == null, teror.name + " " + mermi.name);
@@ -159,11 +159,11 @@ public class WeaponTests : PlayHarness
             Assert.Equal(++kills, (int)GM.OlenKurt);
         }
 
-        var molotofcu = Place(Prefabs.Teror_Molotof, "Hedef", 8);
-        Place(Prefabs.KursunTekli, "Vuran", 8);
+        var molotofcu = Place(Prefabs.Teror_Molotof, 8, "Hedef");
+        Place(Prefabs.KursunTekli, 8, "Vuran");
         Run("wait 0.02", "send Hedef OnTriggerEnter Vuran", "wait 0.04");
         Assert.NotNull(GameObject.Find("Hedef"));
-        Place(Prefabs.KursunTekli, "Vuran", 8);
+        Place(Prefabs.KursunTekli, 8, "Vuran");
         Run("wait 0.02", "send Hedef OnTriggerEnter Vuran", "wait 0.04");
         Assert.True(molotofcu == null);
     }
