@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), plain: no network. LoadAd loads
 // at once and raises OnAdLoaded; Show raises OnAdOpening, then OnAdClosed.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -31,14 +30,12 @@ namespace GoogleMobileAds.Api
 
         public class Builder
         {
-            readonly List<string> parts = new List<string>();
-
-            public Builder AddTestDevice(string deviceId) { parts.Add(deviceId); return this; }
-            public Builder AddKeyword(string keyword) { parts.Add(keyword); return this; }
+            public Builder AddTestDevice(string deviceId) { return this; }
+            public Builder AddKeyword(string keyword) { return this; }
             public Builder SetGender(Gender gender) { return this; }
             public Builder SetBirthday(DateTime birthday) { return this; }
             public Builder TagForChildDirectedTreatment(bool tag) { return this; }
-            public Builder AddExtra(string key, string value) { parts.Add(key + "=" + value); return this; }
+            public Builder AddExtra(string key, string value) { return this; }
             public AdRequest Build() { return new AdRequest(); }
         }
     }

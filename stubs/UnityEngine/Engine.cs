@@ -388,13 +388,11 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeScale = 1f;
-        public static int frameCount { get; private set; }
 
         internal static void Reset()
         {
             deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0;
             timeScale = 1f;
-            frameCount = 0;
         }
 
         internal static void Advance(float dt)
@@ -403,15 +401,12 @@ namespace UnityEngine
             deltaTime = dt * timeScale;
             time += deltaTime;
             realtimeSinceStartup += dt;
-            frameCount++;
         }
     }
 
     public static class Application
     {
         public static int loadedLevel { get { return Engine.SceneIndex(Engine.LoadedScene); } }
-
-        public static string loadedLevelName { get { return Engine.LoadedScene; } }
 
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 

@@ -44,8 +44,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key) { return store.Ints.ContainsKey(key) || store.Strings.ContainsKey(key); }
-
         public static void Save()
         {
             if (path != null) File.WriteAllText(path, JsonSerializer.Serialize(store));
