@@ -31,7 +31,7 @@ public static class Game
         return GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
     }
 
-    /// <summary>Carries out one command: wait S, send OBJECT MESSAGE [ARG], show [OBJECT].</summary>
+    /// <summary>Carries out one command: wait S, send OBJECT MESSAGE [ARG], type OBJECT TEXT, show [OBJECT].</summary>
     public static string Execute(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -44,6 +44,10 @@ public static class Game
             case "send":
                 GameObject target = Find(words[1]);
                 target.SendMessage(words[2], words.Length > 3 ? Argument(target, words[2], words[3]) : null);
+                return "";
+            case "type":
+                string[] parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                Find(parts[1]).GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : "";
                 return "";
             case "show":
                 return words.Length > 1 ? Show(Find(words[1])) : Show();

@@ -77,7 +77,7 @@ public class SinirsizModReward : MonoBehaviour {
 
 	void Sifirla(){
 		if(RewSayi < 4){
-			RewBtn.PlayReverse();
+			RewBtn.PlayForward();
 		}
 	}
 

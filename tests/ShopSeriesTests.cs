@@ -195,10 +195,9 @@ public class ShopSeriesTests : Harness
             Run("wait 1");
             Assert.Equal(2, spawner.SpawnedXurt);
 
-            Get<UIInput>("Isim").value = "Ayse";
-            Run("send SkorPanel SkorGonder", "wait 0.1");
-            Assert.Equal(("Ayse", (int)GM.Puan), Game.Server.scores.Single());
-            Assert.Equal(("Ayse", (int)GM.Puan), Get<crLeaderboardsCS>("Leaderboard").Scores.Single());
+            Run("type Isim Ayse Yilmaz", "send SkorPanel SkorGonder", "wait 0.1");
+            Assert.Equal(("Ayse Yilmaz", (int)GM.Puan), Game.Server.scores.Single());
+            Assert.Equal(("Ayse Yilmaz", (int)GM.Puan), Get<crLeaderboardsCS>("Leaderboard").Scores.Single());
             Assert.Equal(1f, Get<TweenAlpha>("IsimAlpha").value);
         }
     }
@@ -255,7 +254,7 @@ public class ShopSeriesTests : Harness
     // Job 23
 
     [Fact]
-    public void RewardedAdPausesGivesAPackAndAStarAndGoesAfterThree()
+    public void RewardedAdPausesGivesAPackAndAStarHidesTheButtonAWhileAndGoesAfterThree()
     {
         using (Series())
         {
@@ -267,12 +266,19 @@ public class ShopSeriesTests : Harness
             Assert.Equal(1, (int)GM.HP50Seri);
             Assert.Equal(0f, Get<TweenAlpha>("Yildiz1").value);
             Assert.Equal(1f, Get<TweenAlpha>("Yildiz2").value);
+            var button = Get<SinirsizModReward>("RewardHP").RewBtn;
+            Run("wait 119.9");
+            Assert.Equal(0f, button.value);
+            Run("wait 0.2");
+            Assert.Equal(1f, button.value);
 
             Run("send RewardHP ShowRewardedAd", "wait 0.1", "send RewardHP ShowRewardedAd", "wait 0.1");
             Assert.Equal(3, (int)GM.HP50Seri);
             Assert.Equal(0f, Get<TweenAlpha>("Yildiz2").value);
             Assert.Equal(3, Get<SinirsizModReward>("RewardHP").RewSayi);
-            Assert.Equal(0f, Get<SinirsizModReward>("RewardHP").RewBtn.value);
+            Assert.Equal(0f, button.value);
+            Run("wait 121");
+            Assert.Equal(0f, button.value);
         }
     }
 
