@@ -235,7 +235,7 @@ public class Boss_1_Kontrol : MonoBehaviour
             var SesToSpawn = Instantiate(Resources.Load("Sesler/OlmeSesi/_BombaPatlaSes")) as GameObject;
             SesToSpawn.transform.position = TeroristBen.transform.position;
 
-            other.gameObject.tag = null;
+            other.gameObject.tag = "Untagged";
             Destroy(other.gameObject, 0.3f);
 
         }

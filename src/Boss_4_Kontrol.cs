@@ -185,7 +185,7 @@ public class Boss_4_Kontrol : MonoBehaviour {
 			GameObject Patlamaa = Instantiate(Resources.Load("Sesler/OlmeSesi/_BombaPatlaSes")) as GameObject;
 			Patlamaa.transform.position = TeroristBen.transform.position;
 			
-			other.gameObject.tag = null;
+			other.gameObject.tag = "Untagged";
 			Destroy(other.gameObject, 0.3f);
 		}
 		

@@ -22,7 +22,7 @@ public class Boss_5_Silah : MonoBehaviour
     {
 
         AimSure += Time.deltaTime;
-        if (AimSure > TekelAtesSuresi)
+        if (Atesledim == false && AimSure > TekelAtesSuresi)
         {
             TK.AtesKeles1El();
             AimSure = 0;

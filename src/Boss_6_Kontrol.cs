@@ -215,7 +215,7 @@ public class Boss_6_Kontrol : MonoBehaviour
 
             GameObject Pat = Instantiate(Resources.Load("Sesler/OlmeSesi/_BombaPatlaSes")) as GameObject;
             Pat.transform.position = this.TeroristBen.transform.position;
-            other.gameObject.tag = null;
+            other.gameObject.tag = "Untagged";
             Destroy(other.gameObject, 0.3f);
         }
     }

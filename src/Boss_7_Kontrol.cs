@@ -279,7 +279,7 @@ public class Boss_7_Kontrol : MonoBehaviour
 			go.transform.rotation = TeroristBen.transform.rotation;
 			GameObject go2 = Instantiate(Resources.Load("Sesler/OlmeSesi/_BombaPatlaSes")) as GameObject;
 			go2.transform.position = TeroristBen.transform.position;
-			other.gameObject.tag = null;
+			other.gameObject.tag = "Untagged";
 			Destroy(other.gameObject, 0.3f);
         }
 		

@@ -158,7 +158,7 @@ public class DukkanGM : MonoBehaviour {
 
 	public void SatinAl()
 	{
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0 && SecilenID < 100 || SecilenID > 107)
+		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0 && (SecilenID < 100 || SecilenID > 107))
 		{
 			if((int)GM.OlenKurtMagazaPoint == SeciliFiyat || (int)GM.OlenKurtMagazaPoint > SeciliFiyat)
 			{
@@ -284,7 +284,10 @@ public class DukkanGM : MonoBehaviour {
 		GM.Mahluk.GetComponent<Animator>().SetBool("Tabanca", false);
 		MahlukShop.GetComponent<Animator>().SetBool("Tabanca", false);
 		GM.SilahTuru = 0;
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("SilahTuru", GM.SilahTuru);
+		if(GM.OyunModum != 1)
+		{
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("SilahTuru", GM.SilahTuru);
+		}
 		GM.Mahluk.Silahli = false;
 	}
 

@@ -77,9 +77,10 @@ public class G3Kontrol : MonoBehaviour
         {
             SarjorumBos = true;
         }
-        if (MevcutSarjorMermisi <= 0 && SarjorumBos == true && SarjorDisarda == true && GM.G3SarjorSayisi >= 1)
+        if (MevcutSarjorMermisi <= 0 && SarjorumBos == true && SarjorDisarda == true && GM.G3SarjorSayisi >= 1 && TakviyeliDegistiriyor == false)
         {
             Invoke("Degistirdim", GM.G3DegistirmeSuresi);
+            TakviyeliDegistiriyor = true;
             SilahSarjorBos.SetActive(false);
             SilahSarjorIkaz.PlayForward();
             SilahSarjorDegisiyom.PlayForward();
@@ -163,6 +164,7 @@ public class G3Kontrol : MonoBehaviour
             SilahSarjorDegisiyom.PlayReverse();
         }
         Degistiriyor = false;
+        TakviyeliDegistiriyor = false;
     }
 
 

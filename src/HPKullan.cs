@@ -19,7 +19,7 @@ public class HPKullan : MonoBehaviour {
 	
 	void Update () {
 		// Alpha drops to 0.25 while DAMAGE is below 20 and is full otherwise.
-		if (GM.HP50 > 0 || GM.HP50Seri > 0) {
+		if (GM.OyunModum == 0 && GM.HP50 > 0 || GM.OyunModum == 1 && GM.HP50Seri > 0) {
 			if (MHLK.DAMAGE < 20) {
 				GetComponent<TweenAlpha>().to = 0.25f;
 				GetComponent<TweenAlpha>().PlayForward();
@@ -31,7 +31,7 @@ public class HPKullan : MonoBehaviour {
 			YirmiBeslik.PlayReverse();
 			Ellilik.PlayForward();
 		} 
-	      else if (GM.HP50 < 1 && GM.HP25 > 0 || GM.HP50Seri < 1 && GM.HP25Seri > 0) {
+	      else if (GM.OyunModum == 0 && GM.HP50 < 1 && GM.HP25 > 0 || GM.OyunModum == 1 && GM.HP50Seri < 1 && GM.HP25Seri > 0) {
 			if (MHLK.DAMAGE < 20) {
 				GetComponent<TweenAlpha>().to = 0.25f;
 				GetComponent<TweenAlpha>().PlayForward();

@@ -125,17 +125,18 @@ public class MahlukAnaKontrol : MonoBehaviour {
 			}
 		
 		// Deaths are counted across sessions. On the third, with Level above 1, the wave drops by
-		// one (5 becomes 4) and the count resets. At Level 1 the count keeps growing.
+		// one (5 becomes 4) and the count resets. At Level 1 the count keeps growing. Only story
+		// mode saves its level as the wave.
 		ObscuredPrefs.SetInt("3Hak",ObscuredPrefs.GetInt("3Hak") + 1);
 		
 		
-			if(ObscuredPrefs.GetInt("3Hak") >= 3 && GM.Level > 1)
+			if(ObscuredPrefs.GetInt("3Hak") >= 3 && GM.Level > 1 && GM.OyunModum == 0)
 			{
 			GM.Level -= 1;
 			ObscuredPrefs.SetInt("Wave",GM.Level);
 			ObscuredPrefs.SetInt("3Hak",0);
 			}
-			else
+			else if(GM.OyunModum == 0)
 			{
 			ObscuredPrefs.SetInt("Wave",GM.Level);
 			}

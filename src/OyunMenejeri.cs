@@ -270,7 +270,9 @@ public class OyunMenejeri : MonoBehaviour {
 	}
 	
 	public void Kaydet(){
-		ObscuredPrefs.SetInt("Wave", Level);
+		if(OyunModum == 0){
+			ObscuredPrefs.SetInt("Wave", Level);
+		}
 		ObscuredPrefs.SetInt("MagazaPoint", OlenKurtMagazaPoint);
 		ObscuredPrefs.SetInt("HP25", HP25);
 		ObscuredPrefs.SetInt("HP50", HP50);
@@ -278,7 +280,9 @@ public class OyunMenejeri : MonoBehaviour {
 		ObscuredPrefs.SetInt("HP25Seri", 0);
 		ObscuredPrefs.SetInt("HP50Seri", 0);
 		
-		ObscuredPrefs.SetInt("SilahTuru", SilahTuru);
+		if(OyunModum != 1){
+			ObscuredPrefs.SetInt("SilahTuru", SilahTuru);
+		}
 		
 		ObscuredPrefs.SetInt("TabancaSarjor", TabancaSarjorSayisi);
 		ObscuredPrefs.SetInt("PompaliSarjor", PompaliSarjorSayisi);

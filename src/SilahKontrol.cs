@@ -70,9 +70,10 @@ public class SilahKontrol : MonoBehaviour
                 KursunTempGosterge = MevcutSarjorMermisi + DigerSilah.GetComponent<SilahKontrol>().MevcutSarjorMermisi;
             KursunGostergesi.text = GM.TabancaSarjorSayisi + "/" + KursunTempGosterge;
         }
-        if (MevcutSarjorMermisi <= 0 && SarjorDisarda == true && GM.TabancaSarjorSayisi >= 1)
+        if (MevcutSarjorMermisi <= 0 && SarjorDisarda == true && GM.TabancaSarjorSayisi >= 1 && TakviyeliDegistiriyor == false)
         {
             Invoke("Degistirdim", GM.SilahSarjorDegistirmeSuresi);
+            TakviyeliDegistiriyor = true;
             SilahSarjorBos.SetActive(false);
             SilahSarjorIkaz.PlayForward();
             SilahSarjorDegisiyom.PlayForward();
@@ -162,6 +163,7 @@ public class SilahKontrol : MonoBehaviour
             SilahSarjorDegisiyom.PlayReverse();
         }
         Degistiriyor = false;
+        TakviyeliDegistiriyor = false;
     }
 
 

@@ -41,7 +41,7 @@ public class SinirsizModSpawner : MonoBehaviour
         }
         else
         {
-            SpawnLimit = int.Parse(www.text);
+            int.TryParse(www.text, out SpawnLimit);
             Invoke("Slot", 10);
         }
         

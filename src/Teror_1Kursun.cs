@@ -29,8 +29,8 @@ public class Teror_1Kursun : MonoBehaviour
         {
             Debug.Log("Atak");
             Instantiate(KanFx, gameObject.transform.position, this.transform.rotation);
-            other.gameObject.GetComponent<DamageHandlerMahluk>().ZararVer(UnityEngine.Random.Range(
-                UnityEngine.Random.Range(0, Damage.Length), UnityEngine.Random.Range(0, Damage.Length)));
+            other.gameObject.GetComponent<DamageHandlerMahluk>().ZararVer(Damage[UnityEngine.Random.Range(0, Damage.Length)]);
+            Destroy(gameObject);
         }
     }
 

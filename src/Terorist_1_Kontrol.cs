@@ -182,7 +182,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.01f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += OlumPuani;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
@@ -246,7 +246,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.01f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += (OlumPuani + 20);
             GM.UltiPuani = GM.UltiPuani + 0.02f;
@@ -312,7 +312,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += (OlumPuani + 50);
             GM.UltiPuani = GM.UltiPuani + 0.04f;
@@ -357,7 +357,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += OlumPuani;
             GM.UltiPuani = GM.UltiPuani + 0.03f;
@@ -392,7 +392,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += OlumPuani;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
@@ -462,7 +462,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += (OlumPuani + 50);
             GM.UltiPuani = GM.UltiPuani + 0.04f;
@@ -492,7 +492,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += (OlumPuani + 50);
             GM.UltiPuani = GM.UltiPuani + 0.04f;
@@ -522,7 +522,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
             GM.Puan += OlumPuani / 2;
             GM.UltiPuani = GM.UltiPuani + 0.02f;
         }
-        else if (GM.Level > 5)
+        else if (GM.Level >= 5)
         {
             GM.Puan += (OlumPuani + 50);
             GM.UltiPuani = GM.UltiPuani + 0.04f;

@@ -136,7 +136,7 @@ public class Terorist_2_Kontrol : MonoBehaviour
           
             Geber5();
             Destroy(other.gameObject);
-            other.gameObject.tag = null;
+            other.gameObject.tag = "Untagged";
         }
 
         if (other.gameObject.tag == "Kursun_Tekli")

@@ -71,9 +71,10 @@ public class TufekKontrol : MonoBehaviour {
 		
 		// Covers a magazine that is already out, so a reload starts once a spare magazine exists.
 		// Both guns must be empty.
-		if(MevcutSarjorMermisi <= 0 && SarjorumBos == true && DigerSilah.SarjorumBos == true && SarjorDisarda == true && GM.PompaliSarjorSayisi >= 1)
+		if(MevcutSarjorMermisi <= 0 && SarjorumBos == true && DigerSilah.SarjorumBos == true && SarjorDisarda == true && GM.PompaliSarjorSayisi >= 1 && TakviyeliDegistiriyor == false)
 		{
 		Invoke("Degistirdim",GM.TufekorDegistirmeSuresi);
+		TakviyeliDegistiriyor = true;
 		SilahSarjorBos.SetActive(false);
 		SilahSarjorIkaz.PlayForward();
 		SilahSarjorDegisiyom.PlayForward();
@@ -168,6 +169,7 @@ public class TufekKontrol : MonoBehaviour {
 	}
 	// Cleared even when no reload happened, so the eject branch can run again.
 	Degistiriyor = false;
+	TakviyeliDegistiriyor = false;
 	}
 	
 	void NisanSifir()

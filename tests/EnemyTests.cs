@@ -137,7 +137,7 @@ public class EnemyTests : Harness
 
     [Theory]
     [InlineData(1, 1, 5, 0.01f)]
-    [InlineData(7, 2, 10, 0.02f)]
+    [InlineData(5, 2, 10, 0.02f)]
     [InlineData(12, 3, 10, 0.02f)]
     [InlineData(31, 8, 10, 0.02f)]
     public void KillsPayShopPointsAndScoreByLevel(int wave, int shop, int puan, float ulti)

@@ -98,6 +98,11 @@ public class GameFlowTests : Harness
         Assert.False(Get<BoxCollider>("DukkanButon").enabled);
         Assert.False(Exists("UltiButon"));
         Assert.True(Exists("RewardHP"));
+
+        Get<MahlukAnaKontrol>("Mahluk").DAMAGE = 101;
+        Run("wait 0.04");
+        Assert.True(gm.OyunBitti);
+        Assert.Equal((7, 3), (ObscuredPrefs.GetInt("Wave"), ObscuredPrefs.GetInt("SilahTuru")));
     }
 
     [Fact]

@@ -114,8 +114,9 @@ public class PlayerTests : PlayHarness
         Story(("Wave", 3), ("MagazaPoint", 7));
         var m = Mahluk;
         Place(Prefabs.TerorKursun, 0, "Mermi");
-        Run("wait 0.02", "send Mermi OnTriggerStay Body");
-        Assert.InRange((float)m.DAMAGE, 0f, 5f);
+        Run("wait 0.02", "send Mermi OnTriggerStay Body", "wait 0.02");
+        Assert.InRange((float)m.DAMAGE, 4f, 9f);
+        Assert.Null(GameObject.Find("Mermi"));
         Assert.True(Get<Animator>("Mahluk").GetBool("Hasar"));
         float before = m.DAMAGE;
         var patlama = Place((GameObject)Resources.Load("Prefabler/_PatlamaCanli"), 0, "Patlama");

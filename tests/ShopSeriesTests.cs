@@ -249,6 +249,13 @@ public class ShopSeriesTests : Harness
             Assert.Equal(0, Get<SinirsizModSpawner>("GM").SpawnedXurt);
             Assert.DoesNotContain(Engine.Objects, g => g.name == "Teror1(Clone)" || g.name == "Teror_Molotof(Clone)");
         }
+        using (Series())
+        {
+            Game.Server.Answers["serimodslot.php"] = "<html>Hata</html>";
+            Run("wait 3");
+            Assert.Empty(Engine.Errors);
+            Assert.Equal(0, Get<SinirsizModSpawner>("GM").SpawnedXurt);
+        }
     }
 
     // Job 23

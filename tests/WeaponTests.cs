@@ -50,6 +50,21 @@ public class WeaponTests : PlayHarness
         Assert.Equal(0, (int)GM.TabancaSarjorSayisi);
         Assert.Equal(0, ObscuredPrefs.GetInt("TabancaSarjor"));
         Assert.Equal("0/8", Label);
+
+        // One-round magazines: the right gun, emptied again soon after its reload, is ejected once and reloads after the reload time.
+        Arm(("SilahTuru", 3), ("TabancaSarjor", 3));
+        sag = Get<SilahKontrol>("Tabanca_1");
+        sol = Get<SilahKontrol>("Tabanca_2");
+        sag.SarjorBuyuklugu = sol.SarjorBuyuklugu = sag.MevcutSarjorMermisi = sol.MevcutSarjorMermisi = 1;
+        Shoot();
+        Run("wait 0.9");
+        Shoot();
+        Tap();
+        Run("wait 0.6");
+        Assert.Equal(2, Count("_SarjorSilah(Clone)"));
+        Assert.Equal(0, sag.MevcutSarjorMermisi);
+        Run("wait 0.8");
+        Assert.Equal((1, 0), (sag.MevcutSarjorMermisi, (int)GM.TabancaSarjorSayisi));
     }
 
     [Fact]
