@@ -184,6 +184,7 @@ public class BossTests : Harness
             Assert.Equal(100 * n, (int)gm.Puan);
             Assert.Equal(shop[n - 1], ObscuredPrefs.GetInt("MagazaPoint"));
             Assert.Equal(1, ObscuredPrefs.GetInt("BOSS" + n));
+            Assert.Equal(0, ObscuredPrefs.GetInt("Wave"));
             Assert.Equal(n == 2 ? 1 : 0, ObscuredPrefs.GetInt("SeriMod"));
             Assert.Equal(0f, Get<TweenAlpha>("BossBar").value);
         }
