@@ -68,7 +68,7 @@ public class Boss_3_Kontrol : MonoBehaviour
 
             var effectToSpawn = Instantiate(Resources.Load("Prefabler/BOSSLAR/BossPatla")) as GameObject;
             effectToSpawn.transform.position = this.gameObject.transform.position;
-            var SesToSpawn = Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes")) as GameObject;
+            Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes"));
 
             CanBarAlpha.PlayReverse();
             Destroy(TeroristBen);

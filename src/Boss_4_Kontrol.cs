@@ -72,7 +72,7 @@ public class Boss_4_Kontrol : MonoBehaviour {
 				Ulduruldu = true;
 				GameObject CorpseSpawn = Instantiate(Resources.Load("Prefabler/BOSSLAR/BossPatla")) as GameObject;
 				CorpseSpawn.transform.position = gameObject.transform.position;
-				GameObject SesSpawn = Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes")) as GameObject;
+				Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes"));
 				
 				
 				CanBarAlpha.PlayReverse();
@@ -217,7 +217,7 @@ public class Boss_4_Kontrol : MonoBehaviour {
 	
 	public void PalaSes() {
 		int Secimsonra = Random.Range(0 , AtakKilicSesleri.Count);
-		GameObject SesCikart = Instantiate(AtakKilicSesleri[Secimsonra]) as GameObject;
+		Instantiate(AtakKilicSesleri[Secimsonra]);
 	}
 	
 	public void DmgSesKlc() {

@@ -68,7 +68,7 @@ public class Boss_5_Kontrol : MonoBehaviour
             GameObject Patla = Instantiate(Resources.Load("Prefabler/BOSSLAR/BossPatla")) as GameObject;
             Patla.transform.position = this.gameObject.transform.position;
 
-            GameObject Pat = Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes")) as GameObject;
+            Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes"));
 
             CanBarAlpha.PlayReverse();
             Destroy(TeroristBen);
@@ -264,7 +264,7 @@ public class Boss_5_Kontrol : MonoBehaviour
     public void PalaSes()
     {
         int selected = Random.Range(0, AtakKilicSesleri.Count);
-        var clip = GameObject.Instantiate<GameObject>(AtakKilicSesleri[selected] as GameObject);
+        GameObject.Instantiate<GameObject>(AtakKilicSesleri[selected]);
     }
 
     public void DmgSesKlc()

@@ -94,7 +94,7 @@ public class Boss_7_Kontrol : MonoBehaviour
 			Ulduruldu = true;
             GameObject go = Instantiate(Resources.Load("Prefabler/BOSSLAR/BossPatla")) as GameObject;
             go.transform.position = gameObject.transform.position;
-            GameObject go2 = Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes")) as GameObject;
+            Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes"));
             CanBarAlpha.PlayReverse();
             Destroy(TeroristBen);
         }

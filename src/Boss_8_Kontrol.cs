@@ -70,7 +70,7 @@ public class Boss_8_Kontrol : MonoBehaviour
             GameObject go = Instantiate(Resources.Load("Prefabler/BOSSLAR/BossPatla")) as GameObject;
             go.transform.position = gameObject.transform.position;
         
-            GameObject go2 = Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes")) as GameObject;
+            Instantiate(Resources.Load("Sesler/BOSS/_BossPatlaSes"));
             CanBarAlpha.PlayReverse();
             Destroy(TeroristBen);
         }
@@ -260,7 +260,7 @@ public class Boss_8_Kontrol : MonoBehaviour
     public void PalaSes()
     {
         int KilicSesi = UnityEngine.Random.Range(0, AtakKilicSesleri.Count);
-        GameObject go = GameObject.Instantiate<GameObject>(AtakKilicSesleri[KilicSesi]);
+        GameObject.Instantiate<GameObject>(AtakKilicSesleri[KilicSesi]);
 
 
     }

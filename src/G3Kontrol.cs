@@ -108,7 +108,7 @@ public class G3Kontrol : MonoBehaviour
 
         else if (Mahluk.AtesEt == true && SiraBende == true && Tekli == true && MevcutSarjorMermisi <= 0)
         {
-            GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaBos")) as GameObject;
+            Instantiate(Resources.Load("Sesler/Mahluk/_TabancaBos"));
             Invoke("NisanSifir", 0.3f);
             Mahluk.AtesEt = false;
         }
@@ -126,7 +126,7 @@ public class G3Kontrol : MonoBehaviour
 
         sarjor.transform.rotation = SarjorBosaltmaYeri.rotation;
 
-        GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorAt")) as GameObject;
+        Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorAt"));
 
         SarjorDisarda = true;
 
@@ -155,7 +155,7 @@ public class G3Kontrol : MonoBehaviour
 
             ObscuredPrefs.SetInt("G3Sarjor", GM.G3SarjorSayisi);
 
-            GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorTak")) as GameObject;
+            Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorTak"));
 
             SarjorDisarda = false;
 

@@ -233,7 +233,7 @@ public class LevelManageri : MonoBehaviour
         //Ses
         if (ObscuredPrefs.GetInt("WaveMuzik") == 0)
         {
-            GameObject sio = Instantiate(NWSes) as GameObject;
+            Instantiate(NWSes);
         }
         WaveTmp++;
         if (WaveTmp >= 4)

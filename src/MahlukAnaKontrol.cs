@@ -74,7 +74,7 @@ public class MahlukAnaKontrol : MonoBehaviour {
 		if(AciSesiCiktiMolotof == false)
 		{
 		int AcSource = Random.Range(0,DMGSesleri.Count);
-		GameObject Aciser = Instantiate(DMGSesleri[AcSource]) as GameObject;
+		Instantiate(DMGSesleri[AcSource]);
 		AciSesiCiktiMolotof = true;
 		Invoke("MolotofAciSes",0.5f);
 		}
@@ -179,24 +179,24 @@ public class MahlukAnaKontrol : MonoBehaviour {
 	{
 	// The upper bound is exclusive, so every entry can be picked. An empty list throws.
 	int Source = Random.Range(0,AtakKilicSesleri.Count);
-	GameObject Sces = Instantiate(AtakKilicSesleri[Source]) as GameObject;
+	Instantiate(AtakKilicSesleri[Source]);
 	}
 	
 	void OynatAyakSes()
 	{
 	int Source = Random.Range(0,AyakSesleri.Count);
-	GameObject Sces = Instantiate(AyakSesleri[Source]) as GameObject;
+	Instantiate(AyakSesleri[Source]);
 	}
 	
 	public void OynatBossKes()
 	{
 	int Source = Random.Range(0,BossKesmeSesleri.Count);
-	GameObject Sces = Instantiate(BossKesmeSesleri[Source]) as GameObject;
+	Instantiate(BossKesmeSesleri[Source]);
 	}
 	
 	void OynatKilicCek()
 	{
-	GameObject KCekS = Instantiate(KilicCekSes) as GameObject;
+	Instantiate(KilicCekSes);
 	}
 	
 	/// <summary>
@@ -207,7 +207,7 @@ public class MahlukAnaKontrol : MonoBehaviour {
 		if(AciSesiCikti == false)
 		{
 		int Source = Random.Range(0,DMGSesleri.Count);
-		GameObject Aciser = Instantiate(DMGSesleri[Source]) as GameObject;
+		Instantiate(DMGSesleri[Source]);
 		AciSesiCikti = true;
 		Mahluk.SetTrigger("Hasar");
 		Invoke("AciSes",0.7f);

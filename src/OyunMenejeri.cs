@@ -187,7 +187,6 @@ public class OyunMenejeri : MonoBehaviour {
 
 
 	void Update () {
-		float dt = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
 
 		MagazaOlenKurtLabel.text = "" + OlenKurtMagazaPoint;
 		

@@ -104,7 +104,7 @@ public class SilahKontrol : MonoBehaviour
 
         else if (Mahluk.AtesEt == true && SiraBende == true && Tekli == true && MevcutSarjorMermisi <= 0)
         {
-            GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaBos")) as GameObject;
+            Instantiate(Resources.Load("Sesler/Mahluk/_TabancaBos"));
             Invoke("NisanSifir", 0.5f);
 
             SiraBende = false;
@@ -126,7 +126,7 @@ public class SilahKontrol : MonoBehaviour
 
         sarjor.transform.rotation = SarjorBosaltmaYeri.rotation;
 
-        GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorAt")) as GameObject;
+        Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorAt"));
 
         SarjorDisarda = true;
 
@@ -154,7 +154,7 @@ public class SilahKontrol : MonoBehaviour
 
             ObscuredPrefs.SetInt("TabancaSarjor", GM.TabancaSarjorSayisi);
 
-            GameObject soms = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorTak")) as GameObject;
+            Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorTak"));
 
             SarjorDisarda = false;
 

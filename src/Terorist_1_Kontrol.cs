@@ -570,7 +570,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
     public void PalaSes()
     {
         int TR = UnityEngine.Random.Range(0, AtakKilicSesleri.Count);
-        var newPala = Instantiate(AtakKilicSesleri[TR]);
+        Instantiate(AtakKilicSesleri[TR]);
     }
 
     public void PalaylaDal()

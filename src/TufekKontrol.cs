@@ -109,7 +109,7 @@ public class TufekKontrol : MonoBehaviour {
 		else if(Mahluk.AtesEt == true && SiraBende == true && Tekli == true && MevcutSarjorMermisi <= 0)//TABANCA BOŞ
 		{
 		// An empty click still passes the turn, so the partner gun tries next.
-		GameObject BosTTabanca = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaBos")) as GameObject;
+		Instantiate(Resources.Load("Sesler/Mahluk/_TabancaBos"));
 		Invoke("NisanSifir", 0.3f);
 		SiraBende = false;
 		DigerSilah.SiraBende = true;
@@ -134,7 +134,7 @@ public class TufekKontrol : MonoBehaviour {
 	SsSarjorB.transform.position = SarjorBosaltmaYeri.position;
 	SsSarjorB.transform.rotation = SarjorBosaltmaYeri.rotation;
 	
-	GameObject STabancaBosalt = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorAt")) as GameObject;
+	Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorAt"));
 	SarjorDisarda = true;
 		if(GM.PompaliSarjorSayisi >= 1)
 		{
@@ -160,7 +160,7 @@ public class TufekKontrol : MonoBehaviour {
 	MevcutSarjorMermisi = SarjorBuyuklugu;
 	// The spare count is saved after every reload.
 	ObscuredPrefs.SetInt("PompaliSarjor",GM.PompaliSarjorSayisi);
-	GameObject STabancaSarjorTak = Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorTak")) as GameObject;
+	Instantiate(Resources.Load("Sesler/Mahluk/_TabancaSarjorTak"));
 	SarjorDisarda = false;
 	SilahSarjorBos.SetActive(false);
 	SilahSarjorIkaz.PlayReverse();

@@ -70,8 +70,3 @@ public static class Localization
 {
     public static string language = "English";
 }
-
-public static class RealTime
-{
-    public static float deltaTime { get { return Time.unscaledDeltaTime; } }
-}
