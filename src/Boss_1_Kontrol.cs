@@ -91,7 +91,7 @@ public class Boss_1_Kontrol : MonoBehaviour
 
         if (GM.UltiAktif16 == true && Bombaladi == false)
         {
-            Instantiate(GM.BombaGM[(int)GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
+            Instantiate(GM.BombaGM[GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
             Bombaladi = true;
         }
     }

@@ -93,7 +93,7 @@ public class Boss_2_Kontrol : MonoBehaviour
 
         if (GM.UltiAktif16 == true && Bombaladi == false)
         {
-            Instantiate(GM.BombaGM[(int)GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
+            Instantiate(GM.BombaGM[GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
             Bombaladi = true;
         }
     }

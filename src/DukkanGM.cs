@@ -137,11 +137,11 @@ public class DukkanGM : MonoBehaviour {
 			SatinAlTusu.GetComponent<TweenAlpha>().PlayForward();
 		}
 
-		if((int)GM.OlenKurtMagazaPoint < SeciliFiyat && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0)
+		if(GM.OlenKurtMagazaPoint < SeciliFiyat && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0)
 		{
 			SatinAlTusu.enabled = false;
 			YetersizLes.SetActive(true);
-		}else if((int)GM.OlenKurtMagazaPoint == SeciliFiyat || (int)GM.OlenKurtMagazaPoint > SeciliFiyat)
+		}else if(GM.OlenKurtMagazaPoint == SeciliFiyat || GM.OlenKurtMagazaPoint > SeciliFiyat)
 		{
 			SatinAlTusu.enabled = true;
 			YetersizLes.SetActive(false);
@@ -160,7 +160,7 @@ public class DukkanGM : MonoBehaviour {
 	{
 		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0 && (SecilenID < 100 || SecilenID > 107))
 		{
-			if((int)GM.OlenKurtMagazaPoint == SeciliFiyat || (int)GM.OlenKurtMagazaPoint > SeciliFiyat)
+			if(GM.OlenKurtMagazaPoint == SeciliFiyat || GM.OlenKurtMagazaPoint > SeciliFiyat)
 			{
 				GM.OlenKurtMagazaPoint -= SeciliFiyat;
 				SeciliFiyat = 0;
@@ -172,7 +172,7 @@ public class DukkanGM : MonoBehaviour {
 			}
 		}else if(SecilenID == 100 || SecilenID == 101)
 		{
-			if((int)GM.OlenKurtMagazaPoint == SeciliFiyat || (int)GM.OlenKurtMagazaPoint > SeciliFiyat)
+			if(GM.OlenKurtMagazaPoint == SeciliFiyat || GM.OlenKurtMagazaPoint > SeciliFiyat)
 			{
 				GM.OlenKurtMagazaPoint -= SeciliFiyat;
 				if(SecilenID == 100)
@@ -185,7 +185,7 @@ public class DukkanGM : MonoBehaviour {
 					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("HP50", GM.HP50);
 				}
 			}
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0 &&((int)GM.OlenKurtMagazaPoint == SeciliFiyat || ((int)GM.OlenKurtMagazaPoint > SeciliFiyat && (SecilenID > 105 || SecilenID < 107))))
+		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 0 &&(GM.OlenKurtMagazaPoint == SeciliFiyat || (GM.OlenKurtMagazaPoint > SeciliFiyat && (SecilenID > 105 || SecilenID < 107))))
 		{
 			if(SecilenID == 105 && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun106") == 0 & CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun107") == 0)
 			{
@@ -245,17 +245,17 @@ public class DukkanGM : MonoBehaviour {
 	{
 		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Urun" + SecilenID) == 1 && SecilenID >= 120 && SecilenID <= 125)
 		{
-			if(SecilenID == 120 && (int)GM.OlenKurtMagazaPoint >= 5)
+			if(SecilenID == 120 && GM.OlenKurtMagazaPoint >= 5)
 			{
 				GM.OlenKurtMagazaPoint -= 2;
 				GM.TabancaSarjorSayisi += 1;
 				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("TabancaSarjor", GM.TabancaSarjorSayisi);
-			}else if(SecilenID == 121 && (int)GM.OlenKurtMagazaPoint >= 10)
+			}else if(SecilenID == 121 && GM.OlenKurtMagazaPoint >= 10)
 			{
 				GM.OlenKurtMagazaPoint -= 3;
 				GM.PompaliSarjorSayisi += 1;
 				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("PompaliSarjor", GM.PompaliSarjorSayisi);
-			}else if(SecilenID == 122 && (int)GM.OlenKurtMagazaPoint >= 14)
+			}else if(SecilenID == 122 && GM.OlenKurtMagazaPoint >= 14)
 			{
 				GM.OlenKurtMagazaPoint -= 5;
 				GM.G3SarjorSayisi += 1;

@@ -413,16 +413,14 @@ public class MahlukAnaKontrol : MonoBehaviour {
 		if(other.gameObject.tag == "Odak" && Nisanla == true && Silahli == false)
 		{
 		Yuruyebilir = false;
-		Transform hedef = other.gameObject.transform;
-		target = hedef;
+		target = other.gameObject.transform;
 		Nisanla = false;
 		}
 		
 		if(other.gameObject.tag == "OdakYerde" && Nisanla == true && Silahli == false)
 		{
 		Yuruyebilir = false;
-		Transform hedef = other.gameObject.transform;
-		target = hedef;
+		target = other.gameObject.transform;
 		Nisanla = false;
 		}
 		
@@ -431,8 +429,7 @@ public class MahlukAnaKontrol : MonoBehaviour {
 		if((other.gameObject.tag == "Terorist" || other.gameObject.tag == "BOSS_1" || other.gameObject.tag == "BOSS_2" || other.gameObject.tag == "BOSS_3" || other.gameObject.tag == "BOSS_4" || other.gameObject.tag == "BOSS_5" || other.gameObject.tag == "BOSS_6" || other.gameObject.tag == "BOSS_7" || other.gameObject.tag == "BOSS_8") && Nisanla == true && Silahli == true && AtesEt == true)
 		{
 		Yuruyebilir = false;
-		Transform hedef = other.gameObject.transform;
-		target = hedef;
+		target = other.gameObject.transform;
 		}
 	}
 	

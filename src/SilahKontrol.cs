@@ -67,7 +67,7 @@ public class SilahKontrol : MonoBehaviour
             } else {
                 KursunGostergesi.enabled = false;
             }
-                KursunTempGosterge = MevcutSarjorMermisi + DigerSilah.GetComponent<SilahKontrol>().MevcutSarjorMermisi;
+                KursunTempGosterge = MevcutSarjorMermisi + DigerSilah.MevcutSarjorMermisi;
             KursunGostergesi.text = GM.TabancaSarjorSayisi + "/" + KursunTempGosterge;
         }
         if (MevcutSarjorMermisi <= 0 && SarjorDisarda == true && GM.TabancaSarjorSayisi >= 1 && TakviyeliDegistiriyor == false)

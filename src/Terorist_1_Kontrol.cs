@@ -74,7 +74,7 @@ public class Terorist_1_Kontrol : MonoBehaviour
         }
         if (GM.UltiAktif16 && !Bombaladi)
         {
-            Instantiate(GM.BombaGM[(int)GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
+            Instantiate(GM.BombaGM[GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
             Bombaladi = true;
         }
 

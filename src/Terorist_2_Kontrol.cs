@@ -77,7 +77,7 @@ public class Terorist_2_Kontrol : MonoBehaviour
         {
             if (!Bombaladi)
             {
-                Instantiate(GM.BombaGM[(int) GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
+                Instantiate(GM.BombaGM[GM.BombaLevel], Bomba.transform.position, Bomba.transform.rotation);
                 Bombaladi = true;
             }
         }

@@ -57,7 +57,7 @@ public class TufekKontrol : MonoBehaviour {
 		
 		// Only the Sag gun writes the shared label: spare magazines / rounds left in both guns,
 		// e.g. 3 spares with 2 and 0 rounds shows "3/2".
-		KursunTempGosterge = MevcutSarjorMermisi + DigerSilah.GetComponent<TufekKontrol>().MevcutSarjorMermisi;
+		KursunTempGosterge = MevcutSarjorMermisi + DigerSilah.MevcutSarjorMermisi;
 		
 		KursunGostergesi.text = GM.PompaliSarjorSayisi + "/" + KursunTempGosterge;
 		}
