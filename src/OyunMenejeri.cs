@@ -329,7 +329,7 @@ public class OyunMenejeri : MonoBehaviour {
 		OlenKurt ++;
 
 		if(OyunModum == 1){
-			GetComponent<SinirsizModSpawner>().SpawnedXurt--;
+			GetComponent<SinirsizModSpawner>().SpawnedKurt--;
 		}
 		
 		if(Level < 5){

@@ -18,7 +18,7 @@ public class SinirsizModSpawner : MonoBehaviour
 
     public int SpawnLimit;
     [HideInInspector]
-    public int SpawnedXurt;
+    public int SpawnedKurt;
 
     public float SpawnCoolSure = 1;
 
@@ -63,7 +63,7 @@ public class SinirsizModSpawner : MonoBehaviour
         if (!GM.OyunBitti)
         {
 
-            if (SpawnLimit != SpawnedXurt)
+            if (SpawnLimit != SpawnedKurt)
             {
                 int Kur = UnityEngine.Random.Range(0, 4);
 
@@ -97,7 +97,7 @@ public class SinirsizModSpawner : MonoBehaviour
                 }
 
 
-                SpawnedXurt++;
+                SpawnedKurt++;
             }
 
 
@@ -108,7 +108,7 @@ public class SinirsizModSpawner : MonoBehaviour
 
     void DuzSpawn()
     {
-        if (SpawnLimit != SpawnedXurt)
+        if (SpawnLimit != SpawnedKurt)
         {
            
 

@@ -182,18 +182,18 @@ public class ShopSeriesTests : Harness
             Run("wait 2.5");
             var spawner = Get<SinirsizModSpawner>("GM");
             Assert.Equal(2, spawner.SpawnLimit);
-            Assert.Equal(2, spawner.SpawnedXurt);
+            Assert.Equal(2, spawner.SpawnedKurt);
             Assert.Equal(0f, Get<TweenAlpha>("NetLazim").value);
             Assert.Equal(1f, Time.timeScale);
 
             GameObject enemy = Engine.Objects.First(g => g.activeInHierarchy && (g.GetComponent<Terorist_1_Kontrol>() != null || g.GetComponent<Terorist_2_Kontrol>() != null));
             enemy.SendMessage("Geber");
             Run("wait 0.1");
-            Assert.Equal(1, spawner.SpawnedXurt);
+            Assert.Equal(1, spawner.SpawnedKurt);
             Assert.True(GM.Puan > 0);
             Assert.Equal(GM.Puan.ToString("n0"), Get<UILabel>("Puanlabel").text);
             Run("wait 1");
-            Assert.Equal(2, spawner.SpawnedXurt);
+            Assert.Equal(2, spawner.SpawnedKurt);
 
             Run("type Isim Ayse Yilmaz", "send SkorPanel SkorGonder", "wait 0.1");
             Assert.Equal(("Ayse Yilmaz", (int)GM.Puan), Game.Server.scores.Single());
@@ -226,7 +226,7 @@ public class ShopSeriesTests : Harness
             Run("wait 59.8");
             Assert.Equal(1f, Get<TweenAlpha>("NetLazim").value);
             Assert.Equal(0f, Time.timeScale);
-            int spawned = Get<SinirsizModSpawner>("GM").SpawnedXurt;
+            int spawned = Get<SinirsizModSpawner>("GM").SpawnedKurt;
             WebRequest.DefaultWebProxy = new WebProxy(Game.Server.Url);
             Run("wait 0.1");
             Assert.Equal(1f, Get<TweenAlpha>("NetLazim").value);
@@ -234,7 +234,7 @@ public class ShopSeriesTests : Harness
             Assert.Equal(0f, Get<TweenAlpha>("NetLazim").value);
             Assert.Equal(1f, Time.timeScale);
             Run("wait 1");
-            Assert.True(Get<SinirsizModSpawner>("GM").SpawnedXurt > spawned);
+            Assert.True(Get<SinirsizModSpawner>("GM").SpawnedKurt > spawned);
         }
     }
 
@@ -246,7 +246,7 @@ public class ShopSeriesTests : Harness
             Game.Server.Answers.TryRemove("serimodslot.php", out _);
             Run("wait 3");
             Assert.Contains("404 Not Found", Engine.Log);
-            Assert.Equal(0, Get<SinirsizModSpawner>("GM").SpawnedXurt);
+            Assert.Equal(0, Get<SinirsizModSpawner>("GM").SpawnedKurt);
             Assert.DoesNotContain(Engine.Objects, g => g.name == "Teror1(Clone)" || g.name == "Teror_Molotof(Clone)");
         }
         using (Series())
@@ -254,7 +254,7 @@ public class ShopSeriesTests : Harness
             Game.Server.Answers["serimodslot.php"] = "<html>Hata</html>";
             Run("wait 3");
             Assert.Empty(Engine.Errors);
-            Assert.Equal(0, Get<SinirsizModSpawner>("GM").SpawnedXurt);
+            Assert.Equal(0, Get<SinirsizModSpawner>("GM").SpawnedKurt);
         }
     }
 
