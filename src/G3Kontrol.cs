@@ -95,10 +95,10 @@ public class G3Kontrol : MonoBehaviour
         }
         else if (Mahluk.AtesEt == true && SiraBende == true && Tekli == true && MevcutSarjorMermisi >= 1)
         {
-            GameObject soms = Instantiate(Resources.Load("Prefabler/_G3Muzzle")) as GameObject;
-            soms.transform.position = MuzzlePoz.transform.position;
-            soms.transform.rotation = MuzzlePoz.transform.rotation;
-            GOM = soms;
+            GameObject Mz = Instantiate(Resources.Load("Prefabler/_G3Muzzle")) as GameObject;
+            Mz.transform.position = MuzzlePoz.transform.position;
+            Mz.transform.rotation = MuzzlePoz.transform.rotation;
+            GOM = Mz;
 
             Ates();
             Invoke("NisanSifir", 0.3f);
