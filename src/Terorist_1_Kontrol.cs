@@ -141,40 +141,40 @@ public class Terorist_1_Kontrol : MonoBehaviour
 
         if (Silahsiz == false)
         {
-            GameObject ParticleFactory2 = Instantiate(Resources.Load("Prefabler/T_1_OrtadanKesAnimLOW")) as GameObject;
-            ParticleFactory2.transform.position = TeroristBen.transform.position;
-            ParticleFactory2.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_OrtadanKesAnimLOW")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
 
         }
 
         else
         {
-            GameObject ParticleFactoryS = Instantiate(Resources.Load("Prefabler/T_1_OrtadanKesAnimLOW_Silahsiz")) as GameObject;
-            ParticleFactoryS.transform.position = TeroristBen.transform.position;
-            ParticleFactoryS.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_OrtadanKesAnimLOW_Silahsiz")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactoryS.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactoryS.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactoryS.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactoryS.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactoryS.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactoryS.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
         if (GM.Level < 5)
@@ -206,39 +206,39 @@ public class Terorist_1_Kontrol : MonoBehaviour
 
         if (Silahsiz == false)
         {
-            GameObject ParticleFactory2 = Instantiate(Resources.Load("Prefabler/T_1_UsttenKesikTerorLow")) as GameObject;
-            ParticleFactory2.transform.position = TeroristBen.transform.position;
-            ParticleFactory2.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_UsttenKesikTerorLow")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
 
         else
         {
-            GameObject ParticleFactory2S = Instantiate(Resources.Load("Prefabler/T_1_UsttenKesikTerorLow_Silahsiz")) as GameObject;
-            ParticleFactory2S.transform.position = TeroristBen.transform.position;
-            ParticleFactory2S.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_UsttenKesikTerorLow_Silahsiz")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
         if (GM.Level < 5)
@@ -270,38 +270,38 @@ public class Terorist_1_Kontrol : MonoBehaviour
 
         if (Silahsiz == false)
         {
-            GameObject ParticleFactory2 = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk")) as GameObject;
-            ParticleFactory2.transform.position = TeroristBen.transform.position;
-            ParticleFactory2.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
         else
         {
-            GameObject ParticleFactory2S = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk_Silahsiz")) as GameObject;
-            ParticleFactory2S.transform.position = TeroristBen.transform.position;
-            ParticleFactory2S.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk_Silahsiz")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
         AK47.transform.parent = null;
@@ -336,20 +336,20 @@ public class Terorist_1_Kontrol : MonoBehaviour
 
         if (Silahsiz == false)
         {
-            GameObject ParticleFactoryY = Instantiate(Resources.Load("Prefabler/T_1_Yerde_KafaKoparLow")) as GameObject;
-            ParticleFactoryY.transform.position = TeroristBen.transform.position;
-            ParticleFactoryY.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_Yerde_KafaKoparLow")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactoryY.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactoryY.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactoryY.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactoryY.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactoryY.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactoryY.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
         if (GM.Level < 5)
@@ -420,38 +420,38 @@ public class Terorist_1_Kontrol : MonoBehaviour
 
         if (Silahsiz == false)
         {
-            GameObject ParticleFactory2 = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk")) as GameObject;
-            ParticleFactory2.transform.position = TeroristBen.transform.position;
-            ParticleFactory2.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
         else
         {
-            GameObject ParticleFactory2S = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk_Silahsiz")) as GameObject;
-            ParticleFactory2S.transform.position = TeroristBen.transform.position;
-            ParticleFactory2S.transform.rotation = TeroristBen.transform.rotation;
+            GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_KafaKopuk_Silahsiz")) as GameObject;
+            Ceset.transform.position = TeroristBen.transform.position;
+            Ceset.transform.rotation = TeroristBen.transform.rotation;
             if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
             {
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
             else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
             {
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-                ParticleFactory2S.GetComponent<Terorist_KafaRandom>().KafaCheck();
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+                Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+                Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
             }
         }
         AK47.transform.parent = null;
@@ -569,8 +569,8 @@ public class Terorist_1_Kontrol : MonoBehaviour
 
     public void PalaSes()
     {
-        int TR = UnityEngine.Random.Range(0, AtakKilicSesleri.Count);
-        Instantiate(AtakKilicSesleri[TR]);
+        int selected = UnityEngine.Random.Range(0, AtakKilicSesleri.Count);
+        Instantiate(AtakKilicSesleri[selected]);
     }
 
     public void PalaylaDal()

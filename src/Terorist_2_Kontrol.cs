@@ -170,25 +170,25 @@ public class Terorist_2_Kontrol : MonoBehaviour
     {
 
         GM.KurtOlduruldu();
-        GameObject _bulletEffect2 = Instantiate(Resources.Load("Prefabler/T_2_OrtadanKesAnimLOW")) as GameObject;
-        _bulletEffect2.transform.position = TeroristBen.transform.position;
-        _bulletEffect2.transform.rotation = TeroristBen.transform.rotation;
+        GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_2_OrtadanKesAnimLOW")) as GameObject;
+        Ceset.transform.position = TeroristBen.transform.position;
+        Ceset.transform.rotation = TeroristBen.transform.rotation;
         // RandomAtma makes the corpse's KafaCheck reuse the copied KafaTuru instead of rolling
         // again, so the corpse keeps this enemy's head. Any other KafaTuru leaves the corpse's
         // prefab material as it is.
         if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
         {
 
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
         {
             
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         // Rewards by variant: Geber gives OlumPuani and 0.02 ulti. Geber2 adds 20 more points.
         // Geber3 and Geber6 add 50 points and give 0.04 ulti. Geber4 gives 0.03 ulti.
@@ -202,22 +202,22 @@ public class Terorist_2_Kontrol : MonoBehaviour
     {
 
         GM.KurtOlduruldu();
-        GameObject _bulletEffect2 = Instantiate(Resources.Load("Prefabler/T_2_UsttenKesikTerorLow")) as GameObject;
-        _bulletEffect2.transform.position = TeroristBen.transform.position;
-        _bulletEffect2.transform.rotation = TeroristBen.transform.rotation;
+        GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_2_UsttenKesikTerorLow")) as GameObject;
+        Ceset.transform.position = TeroristBen.transform.position;
+        Ceset.transform.rotation = TeroristBen.transform.rotation;
         if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
         {
 
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
         {
            
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         GM.Puan += OlumPuani + 20;
         GM.UltiPuani += 0.02f;
@@ -228,22 +228,22 @@ public class Terorist_2_Kontrol : MonoBehaviour
     {
 
         GM.KurtOlduruldu();
-        GameObject _bulletEffect2 = Instantiate(Resources.Load("Prefabler/T_2_KafaKopuk")) as GameObject;
-        _bulletEffect2.transform.position = TeroristBen.transform.position;
-        _bulletEffect2.transform.rotation = TeroristBen.transform.rotation;
+        GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_2_KafaKopuk")) as GameObject;
+        Ceset.transform.position = TeroristBen.transform.position;
+        Ceset.transform.rotation = TeroristBen.transform.rotation;
         if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
         {
 
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
         {
             
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         // Unparenting keeps Destroy(TeroristBen) from removing the held Molotof along with the
         // body. It then falls under physics with its OtoYoket component enabled.
@@ -259,22 +259,22 @@ public class Terorist_2_Kontrol : MonoBehaviour
     {
 
         GM.KurtOlduruldu();
-        GameObject _bulletEffect2 = Instantiate(Resources.Load("Prefabler/T_1_Yerde_KafaKoparLow")) as GameObject;
-        _bulletEffect2.transform.position = TeroristBen.transform.position;
-        _bulletEffect2.transform.rotation = TeroristBen.transform.rotation;
+        GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_1_Yerde_KafaKoparLow")) as GameObject;
+        Ceset.transform.position = TeroristBen.transform.position;
+        Ceset.transform.rotation = TeroristBen.transform.rotation;
         if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
         {
 
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
         {
             
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         GM.Puan += OlumPuani;
         GM.UltiPuani += 0.03f;
@@ -305,22 +305,22 @@ public class Terorist_2_Kontrol : MonoBehaviour
     {
 
         GM.KurtOlduruldu();
-        GameObject _bulletEffect2 = Instantiate(Resources.Load("Prefabler/T_2_KafaKopuk")) as GameObject;
-        _bulletEffect2.transform.position = TeroristBen.transform.position;
-        _bulletEffect2.transform.rotation = TeroristBen.transform.rotation;
+        GameObject Ceset = Instantiate(Resources.Load("Prefabler/T_2_KafaKopuk")) as GameObject;
+        Ceset.transform.position = TeroristBen.transform.position;
+        Ceset.transform.rotation = TeroristBen.transform.rotation;
         if (GetComponent<Terorist_KafaRandom>().KafaTuru == 0)
         {
 
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 0;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         else if (GetComponent<Terorist_KafaRandom>().KafaTuru == 1)
         {
            
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
-            _bulletEffect2.GetComponent<Terorist_KafaRandom>().KafaCheck();
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaTuru = 1;
+            Ceset.GetComponent<Terorist_KafaRandom>().RandomAtma = true;
+            Ceset.GetComponent<Terorist_KafaRandom>().KafaCheck();
         }
         Molotof.transform.parent = null;
         Molotof.GetComponent<Rigidbody>().isKinematic = false;
