@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 24 and 27: the timed ads, the FPS label and the camera follow.</summary>
+/// <summary>The timed ads, the FPS label and the camera follow.</summary>
 public class AdsCameraTests : Harness
 {
     [Fact]

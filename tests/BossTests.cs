@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19: bosses 1–8.</summary>
+/// <summary>Bosses 1–8.</summary>
 public class BossTests : Harness
 {
     /// <summary>A boss-league fight with boss n, as the menu starts it.</summary>

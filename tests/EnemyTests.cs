@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16–18: terrorists 1 and 2, molotov fire, enemy looks and remains.</summary>
+/// <summary>Terrorists 1 and 2, molotov fire, enemy looks and remains.</summary>
 public class EnemyTests : Harness
 {
     /// <summary>The Oyun scene in story mode at the given wave, or (wave 0) a boss-league fight with no boss chosen: no spawns, level 1.</summary>

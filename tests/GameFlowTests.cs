@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4–6, 25, 26: boss league, game start and saved progress, pause and leaving, music settings, anti-cheat.</summary>
+/// <summary>Boss league, game start and saved progress, pause and leaving, music settings, anti-cheat.</summary>
 public class GameFlowTests : Harness
 {
 

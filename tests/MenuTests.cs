@@ -2,7 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1–3: intro, main menu, menu news from the game server.</summary>
+/// <summary>Intro, main menu, menu news from the game server.</summary>
 public class MenuTests : Harness
 {
     [Fact]

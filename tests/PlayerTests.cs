@@ -16,7 +16,7 @@ public abstract class PlayHarness : Harness
     protected static OyunMenejeri GM { get { return Get<OyunMenejeri>("GM"); } }
 }
 
-/// <summary>Jobs 9, 10, 11 and 20: attacks, damage and death, health packs, the F16 strike.</summary>
+/// <summary>Attacks, damage and death, health packs, the F16 strike.</summary>
 public class PlayerTests : PlayHarness
 {
     [Fact]

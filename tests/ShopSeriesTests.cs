@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 21–23: the shop, series mode, the rewarded ad.</summary>
+/// <summary>The shop, series mode, the rewarded ad.</summary>
 public class ShopSeriesTests : Harness
 {
     /// <summary>Story mode in Oyun with the shop points saved before the game starts (tutorial done).</summary>
@@ -37,8 +37,6 @@ public class ShopSeriesTests : Harness
         public Restore(Action undo) { this.undo = undo; }
         public void Dispose() { undo(); }
     }
-
-    // Job 21
 
     [Fact]
     public void ShopSellsOutfitsPacksMissilesWeaponsAndAmmo()
@@ -170,8 +168,6 @@ public class ShopSeriesTests : Harness
         Assert.Equal(500, (int)GM.OlenKurtMagazaPoint);
     }
 
-    // Job 22
-
     [Fact]
     public void SeriesModeSpawnsUpToTheServersLimitAndSendsTheScore()
     {
@@ -257,8 +253,6 @@ public class ShopSeriesTests : Harness
             Assert.Equal(0, Get<SinirsizModSpawner>("GM").SpawnedKurt);
         }
     }
-
-    // Job 23
 
     [Fact]
     public void RewardedAdPausesGivesAPackAndAStarHidesTheButtonAWhileAndGoesAfterThree()

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: story waves and the tutorial.</summary>
+/// <summary>Story waves and the tutorial.</summary>
 public class WaveTests : Harness
 {
     const string Enemy = "Teror1Bicak(Clone)";

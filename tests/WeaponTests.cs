@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12–15: pistols, shotguns, the G3, and player bullets and bombs on terrorists.</summary>
+/// <summary>Pistols, shotguns, the G3, and player bullets and bombs on terrorists.</summary>
 public class WeaponTests : PlayHarness
 {
     /// <summary>Equipped, with TengriMod on so that the wave's knives cannot end a long round of shots.</summary>
