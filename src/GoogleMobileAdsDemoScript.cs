@@ -67,18 +67,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	{
 		GUIStyle style = new GUIStyle();
 
-		Rect rect = new Rect(0, 0, Screen.width, Screen.height);
 		style.alignment = TextAnchor.LowerRight;
 		style.fontSize = (int) (Screen.height * 0.06);
 		style.normal.textColor = new Color (0.0f, 0.0f, 0.5f, 1.0f);
 		// This changes the button font for the shared default skin, so every later GUI.Button
 		// using it gets 3% of screen height, 32 px at 1080.
 		GUI.skin.button.fontSize = (int)(0.03f * Screen.height);
-
-		Rect requestBannerRect = new Rect(0.1f * Screen.width,
-		                                     0.05f * Screen.height,
-		                                     0.8f * Screen.width,
-		                                     0.1f * Screen.height);
 	}
 	
 	/// <summary>
